@@ -71,10 +71,10 @@ public partial class RMScript : RandomMap
 
         SwitchToTrigger(CreateTrigger($"VillagesCapturedBoost_P{PlayerID}"));
 
-        // Counts the civilian-class player's remaining statue archers, one per village, so the
+        // Counts the village building player's remaining statue archers, one per village, so the
         // boost fires once that count drops to RemainingVillages or fewer; with a limit of 2,
         // capturing down to two uncaptured villages releases the grant.
-        TriggerCondition_PlayerUnitCount((int)objectClass.Civilian, "Van_Cap_StatueArcher", "<=", RemainingVillages);
+        TriggerCondition_PlayerUnitCount(villageBuildingPlayerID, "Van_Cap_StatueArcher", "<=", RemainingVillages);
 
         // The same amount is granted in food, wood and gold, so a ResourceBoost of 300 gives 900
         // resources in total.

@@ -1069,6 +1069,14 @@ public partial class RMScript : RandomMap
       eNumMapMines
    };
 
+   public enum timeOfDay
+   {
+       eTimeOfDayRandom,
+       eTimeOfDayMorning,
+       eTimeOfDayNoon,
+       eTimeOfDayEvening
+   };
+
    public enum UtilsCV_VillageType
    {
        Balanced,

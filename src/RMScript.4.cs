@@ -720,7 +720,7 @@ public partial class RMScript : RandomMap
     Core_DefeatManager();
     Core_OptionalManager();
     Core_QuestTypeManager();
-    Core_Selmevo_EventManager();
+    Core_Celeste_EventManager();
     Core_SetAIData();
 
     _gtInitComplete = true;

@@ -43,7 +43,7 @@ public partial class RMScript : RandomMap
 						enemyIdList.Add(Convert.ToInt32(enemyIdStr));
 					}
 					
-					Core_Celeste_SpecificEnemiesDefeated(questId, enemyIdList, minUnitCount, includeMilitaryBuildings);
+					Core_Selmevo_SpecificEnemiesDefeated(questId, enemyIdList, minUnitCount, includeMilitaryBuildings);
 					
 					//--
 					// EXIT

@@ -540,11 +540,6 @@ public partial class RMScript : RandomMap
 
 
     #region "Vector Utility Methods"
-    /// <summary>
-    /// This is a ground-plane position with no height component.
-    /// </summary>
-    public struct Vector<T> { public T X, Z; }
-
     public Vector<float> VectorMetersToFraction(Vector<float> v)
     {
         Vector<float> @return = new Vector<float>();
@@ -951,6 +946,101 @@ public partial class RMScript : RandomMap
     {
         AddTriggerCondition("Army Is Alive");
         SetTriggerConditionParamArmy("SrcArmy", armyPlayerID, armyID, false);
+    }
+
+    public void TriggerCondition_ArmyIsDead(int armyPlayerID, int armyID)
+    {
+        AddTriggerCondition("Army Is Dead");
+        SetTriggerConditionParamArmy("SrcArmy", armyPlayerID, armyID, false);
+    }
+
+    public void TriggerCondition_ArmyDistanceToPoint(int armyPlayerID, int armyID, string strPos, string strOp, float dist)
+    {
+        AddTriggerCondition("Army Distance to Point");
+        SetTriggerConditionParamArmy("SrcArmy", armyPlayerID, armyID, false);
+        SetTriggerConditionParam("DstPoint", strPos, false);
+        SetTriggerConditionParam("Op", strOp, false);
+        SetTriggerConditionParamFloat("Dist", dist, false);
+    }
+
+    public void TriggerCondition_Timer(float seconds)
+    {
+        AddTriggerCondition("Timer");
+        SetTriggerConditionParamFloat("Param1", seconds, false);
+    }
+
+    public void TriggerCondition_QuestVarCheck(string strQuestVar, string strOp, int value)
+    {
+        AddTriggerCondition("Quest Var Check");
+        SetTriggerConditionParam("QuestVar", strQuestVar, false);
+        SetTriggerConditionParam("Op", strOp, false);
+        SetTriggerConditionParamInt("Value", value, false);
+    }
+
+    public void TriggerCondition_PlayerUnitCount(int playerID, string protoName, string strOp, int count)
+    {
+        AddTriggerCondition("Player Unit Count");
+        SetTriggerConditionParamInt("PlayerID", playerID, false);
+        SetTriggerConditionParam("ProtoUnit", protoName, false);
+        SetTriggerConditionParam("Op", strOp, false);
+        SetTriggerConditionParamInt("Count", count, false);
+    }
+
+    public void TriggerCondition_PlayerIsBuilding(int playerID, string protoName, string strOp, int count)
+    {
+        AddTriggerCondition("Player Is Building");
+        SetTriggerConditionParamInt("PlayerID", playerID, false);
+        SetTriggerConditionParam("ProtoUnit", protoName, false);
+        SetTriggerConditionParam("Op", strOp, false);
+        SetTriggerConditionParamInt("Count", count, false);
+    }
+
+    public void TriggerCondition_UnitsInArea(int unitID, int playerID, string unitType, float dist, string strOp, int count)
+    {
+        AddTriggerCondition("Units in Area");
+        SetTriggerConditionParamUnit("SrcObject", unitID, false);
+        SetTriggerConditionParamInt("PlayerID", playerID, false);
+        SetTriggerConditionParam("UnitType", unitType, false);
+        SetTriggerConditionParamFloat("Dist", dist, false);
+        SetTriggerConditionParam("Op", strOp, false);
+        SetTriggerConditionParamInt("Count", count, false);
+    }
+
+    public void TriggerCondition_PlayerResourceCount(int playerID, string strResource, string strOp, float amount)
+    {
+        AddTriggerCondition("Player Resource Count");
+        SetTriggerConditionParamInt("PlayerID", playerID, false);
+        SetTriggerConditionParam("ResName", strResource, false);
+        SetTriggerConditionParam("Op", strOp, false);
+        SetTriggerConditionParamFloat("Amount", amount, false);
+    }
+
+    public void TriggerCondition_IsQuestComplete(int questID)
+    {
+        AddTriggerCondition("Is Quest Complete");
+        SetTriggerConditionParamInt("QuestID", questID, false);
+    }
+
+    public void TriggerCondition_PlayerLevel(int playerID, string strOp, int level)
+    {
+        AddTriggerCondition("Player Level");
+        SetTriggerConditionParamInt("PlayerID", playerID, false);
+        SetTriggerConditionParam("Op", strOp, false);
+        SetTriggerConditionParamInt("Level", level, false);
+    }
+
+    public void TriggerCondition_PlayerPopulation(int playerID, string strOp, int count)
+    {
+        AddTriggerCondition("Player Population");
+        SetTriggerConditionParamInt("PlayerID", playerID, false);
+        SetTriggerConditionParam("Op", strOp, false);
+        SetTriggerConditionParamInt("Count", count, false);
+    }
+
+    public void TriggerCondition_PlayerActive(int playerID)
+    {
+        AddTriggerCondition("Player Active");
+        SetTriggerConditionParamInt("PlayerID", playerID, false);
     }
     #endregion
 }

@@ -299,6 +299,53 @@ public partial class RMScript : RandomMap {
         SetTriggerEffectParam("Filename", filename);
     }
 
+    public void TriggerEffect_PlayerSetAge(int playerID, int age)
+    {
+        AddTriggerEffect("Player Set Age");
+        SetTriggerEffectParamInt("PlayerID", playerID);
+        SetTriggerEffectParamInt("Age", age);
+    }
+
+    public void TriggerEffect_Convert(int unitID, int playerID)
+    {
+        AddTriggerEffect("Convert");
+        SetTriggerEffectParamUnit("SrcObject", unitID);
+        SetTriggerEffectParamInt("PlayerID", playerID);
+    }
+
+    public void TriggerEffect_ArmyDestroy(int armyPlayerID, int armyID)
+    {
+        AddTriggerEffect("Army Destroy");
+        SetTriggerEffectParamArmy("SrcArmy", armyPlayerID, armyID);
+    }
+
+    public void TriggerEffect_ResetAllBlackmap()
+    {
+        AddTriggerEffect("Reset All Blackmap");
+    }
+
+    public void TriggerEffect_PopupText(string strStyle, string strText, float xPos, float yPos)
+    {
+        AddTriggerEffect("Popup Text");
+        SetTriggerEffectParam("Style", strStyle);
+        SetTriggerEffectParam("Text", strText);
+        SetTriggerEffectParamFloat("XPos", xPos);
+        SetTriggerEffectParamFloat("YPos", yPos);
+    }
+
+    public void TriggerEffect_FlashUnits(int unitID, float duration)
+    {
+        AddTriggerEffect("Flash Units");
+        SetTriggerEffectParamUnit("SrcObject", unitID);
+        SetTriggerEffectParamFloat("Duration", duration);
+    }
+
+    public void TriggerEffect_DisableTrigger(int triggerID)
+    {
+        AddTriggerEffect("Disable Trigger");
+        SetTriggerEffectParamInt("EventID", triggerID);
+    }
+
     public int UtilsCV_GetVillageSize(UtilsCV_VillageSize size)
     {
         switch (size)

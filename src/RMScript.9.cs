@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 
-public class RMScript : RandomMap {
+public partial class RMScript : RandomMap {
 	public override void Main() {
 		// Status text updates only move the loading bar; the fractions rise from .01 to 1 as the
 		// map is built.
 		RandomMap.SetStatusText("", .01f);
 		RandomMap.SetMapSize(650f, 650f);
-		RandomMap.SetMapElevationParameters(ElevationType.ELEVATION_HILLS, 0.01f, 7, 0.5f, 12f);
+		RandomMap.SetMapElevationParameters(ElevationType.HillElevation, 0.01f, 7, 0.5f, 12f);
 		GetTerrain("Greek Coast");
 		// The base mix fills the whole map before any village, hill or forest is laid on top.
 		RandomMap.InitializeAsLandWithMix(baseMix, 4f, 2f);

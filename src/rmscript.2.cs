@@ -659,7 +659,7 @@ public partial class RMScript : RandomMap
 	public void PlaceStartingUnits()
 	{
 		// Player 0 is skipped. Groupings go to players 1 through cNumberPlayers - 1.
-		for (int i = 1; i < base.cNumberPlayers; i++)
+		for (int i = 1; i < RandomMap.cNumberPlayers; i++)
 		{
 			Grouping grouping = new Grouping("Player Grouping" + i, "Shared_Start_Small");
 			// Off-map placement is allowed, so a start location near the edge still gets its
@@ -675,7 +675,7 @@ public partial class RMScript : RandomMap
 
 	public void PlaceStartingUnits(string strGroupingName)
 	{
-		for (int i = 1; i < base.cNumberPlayers; i++)
+		for (int i = 1; i < RandomMap.cNumberPlayers; i++)
 		{
 			Grouping grouping = new Grouping("Player Grouping" + i, strGroupingName);
 			grouping.SetGroupingPlaceOffMapOK(true);
@@ -690,28 +690,28 @@ public partial class RMScript : RandomMap
 	{
 		// Each trigger helper advances m_CurrentCTTriggerIndex after creating its trigger, so
 		// trigger names stay unique across calls.
-		int num = base.CreateTrigger("UtilsCT_ TRIGGERQUESTVAR_" + this.m_CurrentCTTriggerIndex, true, false);
-		base.TriggerEffect_QuestVarSet(strQuestVarName, 0);
+		int num = this.CreateTrigger("UtilsCT_ TRIGGERQUESTVAR_" + this.m_CurrentCTTriggerIndex, true, false);
+		this.TriggerEffect_QuestVarSet(strQuestVarName, 0);
 		this.m_CurrentCTTriggerIndex++;
 		return num;
 	}
 
 	public int UtilsCT_SetMapReveal(bool bShowFog, bool bShowBlackMap)
 	{
-		int num = base.CreateTrigger("UtilsCT_REVEALMAP_" + this.m_CurrentCTTriggerIndex, true, true);
+		int num = this.CreateTrigger("UtilsCT_REVEALMAP_" + this.m_CurrentCTTriggerIndex, true, true);
 		// bool.ToString gives "True" or "False", and these strings are what the effect receives.
-		base.TriggerEffect_RenderFogBlackMap(bShowFog.ToString(), bShowBlackMap.ToString());
+		this.TriggerEffect_RenderFogBlackMap(bShowFog.ToString(), bShowBlackMap.ToString());
 		this.m_CurrentCTTriggerIndex++;
 		return num;
 	}
 
 	public int UtilsCT_ForcePlayerPopCosts(int nPlayerID, List<string> UnitList)
 	{
-		int num = base.CreateTrigger("UtilsCT_FORCEPOPCOSTS_" + this.m_CurrentCTTriggerIndex, true, true);
+		int num = this.CreateTrigger("UtilsCT_FORCEPOPCOSTS_" + this.m_CurrentCTTriggerIndex, true, true);
 		foreach (string current in UnitList)
 		{
 			// The same -50 adjustment is applied to every listed unit for nPlayerID.
-			base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.PopulationCount, -50f);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.PopulationCount, -50f);
 		}
 		this.m_CurrentCTTriggerIndex++;
 		return num;
@@ -747,7 +747,7 @@ public partial class RMScript : RandomMap
 		// immediately instead.
 		if (nDelay > 0f)
 		{
-			base.TriggerCondition_Timer(nDelay);
+			this.TriggerCondition_Timer(nDelay);
 		}
 		else
 		{
@@ -757,11 +757,11 @@ public partial class RMScript : RandomMap
 		// and null defaults from the shorter overloads therefore skip it.
 		if (nChechPlayerID > 0 && !string.IsNullOrEmpty(strCheckUnit) && !string.IsNullOrEmpty(Operator) && nCheckCount > 0)
 		{
-			base.TriggerCondition_PlayerUnitCount(nChechPlayerID, strCheckUnit, Operator, nCheckCount);
+			this.TriggerCondition_PlayerUnitCount(nChechPlayerID, strCheckUnit, Operator, nCheckCount);
 		}
 		foreach (string current in UnitList)
 		{
-			base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.Hitpoints, nAdjustment);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.Hitpoints, nAdjustment);
 		}
 		this.m_CurrentCTTriggerIndex++;
 		return num;
@@ -776,10 +776,10 @@ public partial class RMScript : RandomMap
 
 	public int UtilsCT_ModifyUnitSpeed(int nPlayerID, List<string> UnitList, float nAdjustment)
 	{
-		int num = base.CreateTrigger("UtilsCT_UNITSPEED_" + this.m_CurrentCTTriggerIndex, true, true);
+		int num = this.CreateTrigger("UtilsCT_UNITSPEED_" + this.m_CurrentCTTriggerIndex, true, true);
 		foreach (string current in UnitList)
 		{
-			base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.Speed, nAdjustment);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.Speed, nAdjustment);
 		}
 		this.m_CurrentCTTriggerIndex++;
 		return num;
@@ -794,10 +794,10 @@ public partial class RMScript : RandomMap
 
 	public int UtilsCT_ModifyUnitRange(int nPlayerID, List<string> UnitList, float nAdjustment)
 	{
-		int num = base.CreateTrigger("UtilsCT_UNITRANGE_" + this.m_CurrentCTTriggerIndex, true, true);
+		int num = this.CreateTrigger("UtilsCT_UNITRANGE_" + this.m_CurrentCTTriggerIndex, true, true);
 		foreach (string current in UnitList)
 		{
-			base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.Range, nAdjustment);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.Range, nAdjustment);
 		}
 		this.m_CurrentCTTriggerIndex++;
 		return num;
@@ -831,7 +831,7 @@ public partial class RMScript : RandomMap
 	{
 		// The DPS, ship and villager triggers share the "UtilsCT_UNITDPS_P" prefix. Their names
 		// differ only by player and the shared index.
-		int num = base.CreateTrigger(string.Concat(new object[]
+		int num = this.CreateTrigger(string.Concat(new object[]
 		{
 			"UtilsCT_UNITDPS_P",
 			nPlayerID,
@@ -847,38 +847,38 @@ public partial class RMScript : RandomMap
 				// unchanged.
 				if (nVS_BLD != 0f)
 				{
-					base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsBuilding, nVS_BLD);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsBuilding, nVS_BLD);
 				}
 				if (nVS_INF != 0f)
 				{
-					base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractInfantry, nVS_INF);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractInfantry, nVS_INF);
 				}
 				if (nVS_ARC != 0f)
 				{
-					base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractArcher, nVS_ARC);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractArcher, nVS_ARC);
 				}
 				if (nVS_CAV != 0f)
 				{
-					base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractCavalry, nVS_CAV);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractCavalry, nVS_CAV);
 				}
 			}
 			else
 			{
 				if (nVS_BLD != 0f)
 				{
-					base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsBuilding, nVS_BLD);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsBuilding, nVS_BLD);
 				}
 				if (nVS_INF != 0f)
 				{
-					base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractInfantry, nVS_INF);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractInfantry, nVS_INF);
 				}
 				if (nVS_ARC != 0f)
 				{
-					base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractArcher, nVS_ARC);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractArcher, nVS_ARC);
 				}
 				if (nVS_CAV != 0f)
 				{
-					base.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractCavalry, nVS_CAV);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractCavalry, nVS_CAV);
 				}
 			}
 		}
@@ -895,7 +895,7 @@ public partial class RMScript : RandomMap
 
 	public int UtilsCT_ModifyUnitDPSVsShips(int nPlayerID, List<string> UnitList, float nVS_SHP, bool isMelee)
 	{
-		int num = base.CreateTrigger(string.Concat(new object[]
+		int num = this.CreateTrigger(string.Concat(new object[]
 		{
 			"UtilsCT_UNITDPS_P",
 			nPlayerID,
@@ -905,7 +905,7 @@ public partial class RMScript : RandomMap
 		foreach (string current in UnitList)
 		{
 			// isMelee selects the hand or ranged ship bonus for every listed unit.
-			base.TriggerEffect_ModifyProtounit(nPlayerID, current, isMelee ? RMScript.ModifyProtoUnitFields.HandBonusVsAbstractShip : RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractShip, nVS_SHP);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, current, isMelee ? RMScript.ModifyProtoUnitFields.HandBonusVsShip : RMScript.ModifyProtoUnitFields.RangedBonusVsShip, nVS_SHP);
 		}
 		this.m_CurrentCTTriggerIndex++;
 		return num;
@@ -927,7 +927,7 @@ public partial class RMScript : RandomMap
 		RandomMap.SetTriggerRunImmediately(true);
 		foreach (string current in UnitList)
 		{
-			base.TriggerEffect_ModifyProtounit(nPlayerID, current, isMelee ? RMScript.ModifyProtoUnitFields.HandBonusVsAbstractVillager : RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractVillager, nVS_VIL);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, current, isMelee ? RMScript.ModifyProtoUnitFields.HandBonusVsAbstractVillager : RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractVillager, nVS_VIL);
 		}
 		this.m_CurrentCTTriggerIndex++;
 		return num;
