@@ -290,8 +290,8 @@ public partial class RMScript : RandomMap
     /// </summary>
     public void UtilsCT_StartDayNightCycle(int nStartingTOD, float nHoldStart, float nHoldDay, float nHoldNight)
     {
-      // Only runs while m_TODStarted is false. A starting value of 0 or less is replaced by
-      // RandInt(1, 4), and anything above 4 becomes 4 (morning).
+      // Only the first call builds the cycle; it sets m_TODStarted. A starting value of 0 or less
+      // is replaced by RandInt(1, 4), and anything above 4 becomes 4 (morning).
       if (!m_TODStarted)
       {
         //Resolves a random starting time if none is specified
@@ -394,6 +394,7 @@ public partial class RMScript : RandomMap
         }
         //Update Randmap with Starting TOD value
         SetLightingSet(strStartingTOD);
+        m_TODStarted = true;
       }
     }
 

@@ -798,7 +798,7 @@ public partial class RMScript : RandomMap
     {
       if (IsPlayerHuman(i) == false)
       {
-        TriggerEffect_AIFunc(i, "RMUpdate_setPlayerLevel", 8);
+        TriggerEffect_AIFunc(i, "RMUpdate_SetPlayerLevel", 8);
       }
     }
 
