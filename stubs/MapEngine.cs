@@ -73,6 +73,8 @@ public class Placement
     public float X;
     public float Z;
     public int Placed;
+    /// <summary>The def, grouping or nugget placed, with its classes and constraints.</summary>
+    public Placeable Def;
 }
 
 /// <summary>One object that a quest editor placed in a named area, as the ExternObj calls read it.</summary>

@@ -165,7 +165,7 @@ public abstract class Placeable
     /// <summary>Creates count times every item's units around (x, z) in fractions; returns the number placed.</summary>
     public int PlaceAtLoc(int owner, float x, float z, int count = 1)
     {
-        Placement placement = new Placement { Kind = GetType().Name, Name = Name, Owner = owner, X = x, Z = z };
+        Placement placement = new Placement { Kind = GetType().Name, Name = Name, Owner = owner, X = x, Z = z, Def = this };
         placement.Items.AddRange(Items);
         for (int n = 0; n < count; n++)
             foreach (KeyValuePair<string, int> item in Items)
