@@ -66,7 +66,7 @@ public static class Host
         }
         catch (FormatException e)
         {
-            Console.Error.WriteLine("error: " + e.Message + "\n" + Usage);
+            Console.Error.WriteLine("error: " + e.Message + "; " + Usage);
             return 2;
         }
         SetUp(seed, coop, civs, variables);
@@ -76,7 +76,6 @@ public static class Host
         }
         catch (Exception e)
         {
-            Console.Write(Report(log));
             Console.Error.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
             return 1;
         }
