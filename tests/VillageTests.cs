@@ -120,7 +120,7 @@ public class VillageTests
         Assert.Contains("Units in Area(SrcObject=" + Kit.Placed("L center").Single().Def.GetUnitPlaced(0) + ", PlayerID=4, UnitType=Hero, Dist=25, Op=>=, Count=1)", Kit.Text(conquer.Conditions));
         Assert.Equal("Convert(SrcObject=42, PlayerID=1)", Kit.Text(conquer.Effects)[0]);
         Assert.DoesNotContain("Quest Var Check(QuestVar=L Player 1 Occupy, Op===, Value=0)", Kit.Text(conquer.Conditions));
-        Assert.DoesNotContain("Hero", Kit.Text(Kit.Trigger("L Player 2 Conquer").Conditions).Select(c => c.Contains("UnitType=Hero") ? "Hero" : ""));
+        Assert.DoesNotContain(Kit.Text(Kit.Trigger("L Player 2 Conquer").Conditions), c => c.Contains("UnitType=Hero"));
         Trigger convertedFalse = Kit.Trigger("L Player 2 Coverted False");
         Assert.True(convertedFalse.Not);
         Assert.Equal(new[] { "Units Owned" }, convertedFalse.Conditions.Select(c => c.Name));
