@@ -109,8 +109,12 @@ public partial class RMScript : RandomMap
             m_CUSTOM_SIEGE_UNIT[civ] = "Sie_Ballista";
         }
 
-        // The script names no tech by its name and no advisor.
-        dTechList = new Dictionary<string, int>();
+        // The only techs the script names are the two resource-trickle milestones (RMScript.6.cs);
+        // it names no advisor.
+        dTechList = new Dictionary<string, int>
+        {
+            { "milestone_resourcetrickle_1", 1183 }, { "milestone_resourcetrickle_3", 1196 }
+        };
         dAdvisorList = new Dictionary<string, List<int>>();
     }
 }

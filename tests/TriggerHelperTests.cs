@@ -57,19 +57,10 @@ public class TriggerHelperTests
     [Fact]
     public void TechActivationSetsOnlyKnownTechs()
     {
-        Dictionary<string, int> techs = Kit.Static<Dictionary<string, int>>("dTechList");
-        techs["Test Tech"] = 1387;
-        try
-        {
-            RMScript script = Kit.Script();
-            int id = script.UtilsCT_SetTechActive(new List<string> { "Test Tech", "Unknown Tech" }, 1, "activate", 0f);
-            Assert.Equal("activate", Kit.Trigger(id).Name);
-            Assert.Equal(new[] { "Set Tech Status(PlayerID=1, TechID=1387, Status=2)" }, Text(id));
-        }
-        finally
-        {
-            techs.Remove("Test Tech");
-        }
+        RMScript script = Kit.Script();
+        int id = script.UtilsCT_SetTechActive(new List<string> { "milestone_resourcetrickle_3", "Unknown Tech" }, 1, "activate", 0f);
+        Assert.Equal("activate", Kit.Trigger(id).Name);
+        Assert.Equal(new[] { "Set Tech Status(PlayerID=1, TechID=1196, Status=2)" }, Text(id));
     }
 
     [Fact]
