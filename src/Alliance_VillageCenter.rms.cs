@@ -46,7 +46,7 @@ public partial class RMScript : RandomMap {
         // Switching to the new trigger first makes the defend plan and stance its effects.
         RandomMap.SwitchToTrigger(RandomMap.CreateTrigger(villageBase + " Army Defend"));
         TriggerEffect_AICreateDefendPlan(unitPlayerID, unitArmyID, villageBase + " Defend", centerLoc, villageRadius, 5, villageRadius);
-        TriggerEffect_ArmySetStance(unitPlayerID, unitArmyID, "Passive");
+        TriggerEffect_ArmySetStance(unitPlayerID, unitArmyID, "Defensive");
         if (buildAreas) {
             Area villageArea = new Area(villageBase + " area");
             villageArea.SetLocation(RandomMap.XMetersToFraction(center.X), RandomMap.ZMetersToFraction(center.Z));
@@ -227,7 +227,7 @@ public partial class RMScript : RandomMap {
         //Actual conquering
         foreach (int conquerer in conquerers) {
             System.Collections.Generic.List<int> coopTeam = null;
-            if (coop) coopTeam = teams.Find(delegate(System.Collections.Generic.List<int> t) { return t.Contains(conquerer); });
+            if (coop) coopTeam = teams.Find(delegate(System.Collections.Generic.List<int> t) { return t.Contains(conquerer); }) ?? new System.Collections.Generic.List<int> { conquerer };
             string conquerTriggerName = villageName + " Player " + conquerer.ToString() + " Conquer";
             RandomMap.SwitchToTrigger(RandomMap.CreateTrigger(conquerTriggerName));
             // Looping lets the village change hands again each time the conditions hold anew,
@@ -242,7 +242,8 @@ public partial class RMScript : RandomMap {
             if (!string.IsNullOrEmpty(specificCaptureUnit) && RandomMap.IsPlayerHuman(conquerer)) TriggerCondition_UnitsInArea(centerUnitID, conquerer, specificCaptureUnit, data.VillageSize * 1.25f, ">=", 1);
             TriggerCondition_UnitsInArea(centerUnitID, unitPlayerID, "Unit", data.VillageSize * 1.25f, "==", 0);
             // In coop the team's first listed member becomes the owner, so every teammate checks
-            // that player's flag, and a team cannot recapture a village it already holds. The
+            // that player's flag, and a team cannot recapture a village it already holds; a
+            // conquerer in no team stands as a team of one. The
             // "Coverted" string must match the ones built for the toggles and the effects below,
             // spelling included.
             if (coop) TriggerCondition_QuestVarCheck(villageName + " Player " + coopTeam[0].ToString() + " Coverted", "==", 0);

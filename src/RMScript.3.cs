@@ -621,9 +621,9 @@ public partial class RMScript : RandomMap
 
       //lower the DPS of the player's units; the population toggles below raise it again
       float playerUnitDPSBuff = -0.2f;
-      // This sets a -0.2 baseline. As a human's population passes 40, 50, 80, 120 and 180, the
-      // toggles add 0.1, 0.1, 0.2, 0.2 and 0.2, so a population of 130 gives +0.6 from those fixed
-      // thresholds.
+      // This sets a -0.2 baseline. As a human's population passes 30, 40, 50, 80, 120, 160 and 180,
+      // the toggles add 0.1, 0.1, 0.1, 0.2, 0.2, 0.2 and 0.2, so a population of 130 gives +0.7
+      // from those thresholds.
       UtilsCT_ModifyUnitDPS(playerID, meleeUnitList, playerUnitDPSBuff, playerUnitDPSBuff, playerUnitDPSBuff, playerUnitDPSBuff, true);
       UtilsCT_ModifyUnitDPS(playerID, rangedUnitList, playerUnitDPSBuff, playerUnitDPSBuff, playerUnitDPSBuff, playerUnitDPSBuff, false);
 
@@ -634,21 +634,21 @@ public partial class RMScript : RandomMap
         // their own set of toggles, so with two humans the boosts can apply twice.
         if (IsPlayerHuman(checkPlayerID))
         {
-          UtilsCT_SetDPSPopCheckToggle(0.1f, meleeUnitList, playerID, checkPlayerID, numForests, true);
+          UtilsCT_SetDPSPopCheckToggle(0.1f, meleeUnitList, playerID, checkPlayerID, 30, true);
           UtilsCT_SetDPSPopCheckToggle(0.1f, meleeUnitList, playerID, checkPlayerID, 40, true);
           UtilsCT_SetDPSPopCheckToggle(0.1f, meleeUnitList, playerID, checkPlayerID, 50, true);
-          UtilsCT_SetDPSPopCheckToggle(0.1f, rangedUnitList, playerID, checkPlayerID, numForests, false);
+          UtilsCT_SetDPSPopCheckToggle(0.1f, rangedUnitList, playerID, checkPlayerID, 30, false);
           UtilsCT_SetDPSPopCheckToggle(0.1f, rangedUnitList, playerID, checkPlayerID, 40, false);
           UtilsCT_SetDPSPopCheckToggle(0.1f, rangedUnitList, playerID, checkPlayerID, 50, false);
 
           UtilsCT_SetDPSPopCheckToggle(0.2f, meleeUnitList, playerID, checkPlayerID, 80, true);
           UtilsCT_SetDPSPopCheckToggle(0.2f, meleeUnitList, playerID, checkPlayerID, 120, true);
-          UtilsCT_SetDPSPopCheckToggle(0.2f, meleeUnitList, playerID, checkPlayerID, numStragglerTrees, true);
+          UtilsCT_SetDPSPopCheckToggle(0.2f, meleeUnitList, playerID, checkPlayerID, 160, true);
           UtilsCT_SetDPSPopCheckToggle(0.2f, meleeUnitList, playerID, checkPlayerID, 180, true);
 
           UtilsCT_SetDPSPopCheckToggle(0.2f, rangedUnitList, playerID, checkPlayerID, 80, false);
           UtilsCT_SetDPSPopCheckToggle(0.2f, rangedUnitList, playerID, checkPlayerID, 120, false);
-          UtilsCT_SetDPSPopCheckToggle(0.2f, rangedUnitList, playerID, checkPlayerID, numStragglerTrees, false);
+          UtilsCT_SetDPSPopCheckToggle(0.2f, rangedUnitList, playerID, checkPlayerID, 160, false);
           UtilsCT_SetDPSPopCheckToggle(0.2f, rangedUnitList, playerID, checkPlayerID, 180, false);
         }
       }

@@ -679,7 +679,7 @@ public partial class RMScript : RandomMap {
         // The village buildings belong to villagePlayerID and its army, while the defenders belong
         // to unitPlayerID and a separate army. The triggers below receive both army IDs.
         AddUnitsToArmy(unitPlayerID, unitArmyID, unitDef.mID);
-        string triggerLocationString = GetTriggerLocationString(XFractionToMeters(xLoc), XFractionToMeters(zLoc));
+        string triggerLocationString = GetTriggerLocationString(XFractionToMeters(xLoc), ZFractionToMeters(zLoc));
         // The defend plan effect is added to the trigger switched to here, so the switch must come
         // before it.
         SwitchToTrigger(CreateTrigger(villageName + " Army Defend"));

@@ -137,7 +137,7 @@ public partial class RMScript:RandomMap
             // Bigger hills may grow taller. The height cap rises linearly with tile count; for
             // example, lowest 4, largest 10, tiles 150 in a 100..200 range gives 4 + 6 * 50 / 100
             // = 7. The float product keeps the division from truncating.
-            float maxHeight = lowestMaxHeight + ((largestMaxHeight - lowestMaxHeight) * (hillTiles - minHillTiles) / (maxHillTiles - minHillTiles));
+            float maxHeight = maxHillTiles == minHillTiles ? lowestMaxHeight : lowestMaxHeight + ((largestMaxHeight - lowestMaxHeight) * (hillTiles - minHillTiles) / (maxHillTiles - minHillTiles));
             // The actual height is drawn from 2 up to that cap.
             float hillHeight = RandFloat(2.0f, maxHeight);
             hillArea.SetBaseHeight(hillHeight);
@@ -428,7 +428,7 @@ public partial class RMScript:RandomMap
     string name, string pathTexture, float minSize, float maxSize, float coherence, int smoothDistance, float randomness)
     {
         // Example: pointsPerWaypoint 4 gives step 0.25, and the inner loop makes pieces over t =
-        // 0..0.25, 0.25..0.5 and 0.5..0.75 of each leg.
+        // 0..0.25, 0.25..0.5, 0.5..0.75 and 0.75..1 of each leg.
         float step = (float)1.0 / pointsPerWaypoint;
         // At least two waypoints are needed. With fewer, nothing is built.
         for (int i = 0; i < (waypoints.Count - 1); i++)
@@ -439,7 +439,7 @@ public partial class RMScript:RandomMap
                                                             waypoints[i + 1].zFraction);
 
 
-            for (int j = 0; j < (pointsPerWaypoint - 1); j++)
+            for (int j = 0; j < pointsPerWaypoint; j++)
             {
                 float ax;
                 float az;

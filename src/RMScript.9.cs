@@ -543,7 +543,7 @@ public partial class RMScript : RandomMap {
 			TriggerEffect_AIFunc(enemyPlayerID[i], "initializeArrays", locations.Count);
 			foreach (var tLocation in locations) {
 				TriggerEffect_AIFunc(enemyPlayerID[i], "addXCoord", (int) RandomMap.XFractionToMeters(tLocation.X));
-				TriggerEffect_AIFunc(enemyPlayerID[i], "addZCoord", (int) RandomMap.XFractionToMeters(tLocation.Z));
+				TriggerEffect_AIFunc(enemyPlayerID[i], "addZCoord", (int) RandomMap.ZFractionToMeters(tLocation.Z));
 			}
 			// A fresh random attack order is made for each opponent, so the two do not follow the
 			// same sequence of villages.

@@ -504,7 +504,7 @@ public partial class RMScript : RandomMap
             playerArea.SetQuest(true);
             playerArea.Build();
 
-            SetQuestTargetPlaceAtCenter("Player" + player, true);
+            SetQuestTargetPlaceAtCenter("Player" + (areaNumber - 1), true);
         }
     }
 

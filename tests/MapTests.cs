@@ -115,6 +115,24 @@ public class MapTests
     }
 
     [Fact]
+    public void BuildersTakeEqualHillSizesWholePathLegsAndSkippedPlayers()
+    {
+        RMScript script = Kit.Script(true);
+        Kit.Call(script, "createHills", null, "hill", 1, 100, 100, 1f, 1f, 2, 2, 1, 1, 5f, 5f, 6f, 9f, 3f, 2);
+        Assert.InRange(float.Parse(MapEngine.Areas.Single().Settings["BaseHeight"], System.Globalization.CultureInfo.InvariantCulture), 2f, 6f);
+
+        Kit.Script(true);
+        List<RMScript.InfluencePoint> waypoints = new List<RMScript.InfluencePoint> { new RMScript.InfluencePoint(0f, 0.5f), new RMScript.InfluencePoint(1f, 0.5f) };
+        Kit.Call(script, "createPath", waypoints, 4, "path", "Dirt", 0.01f, 0.01f, 1f, 2, 0f);
+        Assert.Equal(new[] { "path00", "path01", "path02", "path03" }, MapEngine.Areas.Select(a => a.Name));
+
+        Kit.Script(true);
+        Kit.Call(script, "CreatePlayerAreas", new Class("players"), 100);
+        Assert.Equal(new[] { "Player1", "Player2" }, MapEngine.Areas.Select(a => a.Name));
+        Assert.Equal(new[] { "Player1", "Player2" }, RandomMap.mQuestTargetPlaceAtCenter.Keys);
+    }
+
+    [Fact]
     public void StartingGroupingsFaceTheCentreAtEachPlayersSpot()
     {
         RMScript script = Kit.Script();

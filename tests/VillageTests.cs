@@ -46,7 +46,9 @@ public class VillageTests
         Assert.Equal(3, Kit.Triggers("Village 0 Player ").Count(t => t.Name.EndsWith(" Conquer")));
         Assert.Equal("Class Villages", MapEngine.Areas.Single(a => a.Name == "Village 0 area").Classes.Single().Name);
 
+        RandomMap.SetMapSize(650f, 400f);
         script.UtilsCV_PlaceVillage(Three, 5, 6, 0.2f, 0.2f, RMScript.UtilsCV_VillageType.Econ, RMScript.UtilsCV_VillageSize.Tiny);
+        Assert.Equal("130,0,80", Kit.Trigger("Village 1 Army Defend").Effects[0]["Area"]);
         Assert.Empty(Kit.Placed("Village 1 Factories"));
         Assert.Empty(MapEngine.Areas.Where(a => a.Name == "Village 1 area"));
     }
@@ -68,7 +70,7 @@ public class VillageTests
         Assert.Empty(Kit.Placed("Village 0 Building 1"));
         Assert.Contains("Building 1 has an offset larger than the specified size and will not be placed.", MapEngine.InfoLines);
         Assert.Equal(new[] { 1, 4 }, new[] { MapEngine.Armies[villageArmy].Units.Count, MapEngine.Armies[unitArmy].Units.Count });
-        Assert.Equal("Passive", Kit.Trigger("Village 0 Army Defend").Effects[1]["Stance"]);
+        Assert.Equal("Defensive", Kit.Trigger("Village 0 Army Defend").Effects[1]["Stance"]);
     }
 
     [Fact]
@@ -112,7 +114,7 @@ public class VillageTests
         RMScript script = Kit.Script(true);
         RMScript.UtilsCV_VillageDataSet data = new RMScript.UtilsCV_VillageDataSet { VillageSize = 20 };
         List<List<int>> teams = new List<List<int>> { new List<int> { 1, 4 }, new List<int> { 2 } };
-        script.UtilsCV_CreateLoopingVillageTriggersFromArmyNames("L", new List<int> { 1, 2, 4 }, 5, 6, -1, 42, 0.5f, 0.5f, data, true, teams, null, false, "Hero");
+        script.UtilsCV_CreateLoopingVillageTriggersFromArmyNames("L", new List<int> { 1, 2, 3, 4 }, 5, 6, -1, 42, 0.5f, 0.5f, data, true, teams, null, false, "Hero");
 
         Trigger conquer = Kit.Trigger("L Player 4 Conquer");
         Assert.True(conquer.Loop);
@@ -121,6 +123,7 @@ public class VillageTests
         Assert.Equal("Convert(SrcObject=42, PlayerID=1)", Kit.Text(conquer.Effects)[0]);
         Assert.DoesNotContain("Quest Var Check(QuestVar=L Player 1 Occupy, Op===, Value=0)", Kit.Text(conquer.Conditions));
         Assert.DoesNotContain(Kit.Text(Kit.Trigger("L Player 2 Conquer").Conditions), c => c.Contains("UnitType=Hero"));
+        Assert.Equal("Convert(SrcObject=42, PlayerID=3)", Kit.Text(Kit.Trigger("L Player 3 Conquer").Effects)[0]);
         Trigger convertedFalse = Kit.Trigger("L Player 2 Coverted False");
         Assert.True(convertedFalse.Not);
         Assert.Equal(new[] { "Units Owned" }, convertedFalse.Conditions.Select(c => c.Name));
