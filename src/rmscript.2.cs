@@ -7,18 +7,18 @@ public partial class RMScript : RandomMap
 	{
 		// The indexer throws KeyNotFoundException if the region type has no animal entry.
 		RMScript.AnimalCollective animalCollective = this.animalList[this.selectedData.RegionType];
-		RMScript.AnimalCollective.AnimalData randomAnimalData = animalCollective.GetRandomAnimalData(animalCollective.Predators, this.region);
-		RMScript.AnimalCollective.AnimalData randomAnimalData2 = animalCollective.GetRandomAnimalData(animalCollective.Dangerous, this.region);
-		RMScript.AnimalCollective.AnimalData randomAnimalData3 = animalCollective.GetRandomAnimalData(animalCollective.Herdables, this.region);
-		RMScript.AnimalCollective.AnimalData randomAnimalData4 = animalCollective.GetRandomAnimalData(animalCollective.Huntables, this.region);
-		this.selectedData.PredatorType = randomAnimalData.Protounit;
-		this.selectedData.SuggestedPredatorNum = randomAnimalData.SuggestedNumber;
-		this.selectedData.DangerousType = randomAnimalData2.Protounit;
-		this.selectedData.SuggestedDangerousNum = randomAnimalData2.SuggestedNumber;
-		this.selectedData.HerdableType = randomAnimalData3.Protounit;
-		this.selectedData.SuggestedHerdableNum = randomAnimalData3.SuggestedNumber;
-		this.selectedData.HuntableType = randomAnimalData4.Protounit;
-		this.selectedData.SuggestedHuntableNum = randomAnimalData4.SuggestedNumber;
+		RMScript.AnimalCollective.AnimalData predatorData = animalCollective.GetRandomAnimalData(animalCollective.Predators, this.region);
+		RMScript.AnimalCollective.AnimalData dangerousData = animalCollective.GetRandomAnimalData(animalCollective.Dangerous, this.region);
+		RMScript.AnimalCollective.AnimalData herdableData = animalCollective.GetRandomAnimalData(animalCollective.Herdables, this.region);
+		RMScript.AnimalCollective.AnimalData huntableData = animalCollective.GetRandomAnimalData(animalCollective.Huntables, this.region);
+		this.selectedData.PredatorType = predatorData.Protounit;
+		this.selectedData.SuggestedPredatorNum = predatorData.SuggestedNumber;
+		this.selectedData.DangerousType = dangerousData.Protounit;
+		this.selectedData.SuggestedDangerousNum = dangerousData.SuggestedNumber;
+		this.selectedData.HerdableType = herdableData.Protounit;
+		this.selectedData.SuggestedHerdableNum = herdableData.SuggestedNumber;
+		this.selectedData.HuntableType = huntableData.Protounit;
+		this.selectedData.SuggestedHuntableNum = huntableData.SuggestedNumber;
 		// This is a coin flip: 1 places herdables in skirmish, 0 places dangerous animals. The two
 		// skirmish properties below read this flag.
 		this.selectedData.PlaceHerdablesInSkirmish = (RandomMap.RandInt(0, 1) == 1);
@@ -317,25 +317,23 @@ public partial class RMScript : RandomMap
 		{
 			// Full random ignores the passed list and draws only from regions marked AllowedInPvP.
 			regionList = new List<string>();
-			foreach (string current in this.terrainList.Keys)
+			foreach (string terrainName in this.terrainList.Keys)
 			{
-				if (this.terrainList[current].AllowedInPvP)
+				if (this.terrainList[terrainName].AllowedInPvP)
 				{
-					regionList.Add(current);
+					regionList.Add(terrainName);
 				}
 			}
 		}
-		int num = 0;
 		// A null list leaves "Greek Inland" as the default name. The "region" variable can still
 		// override it in GetTerrain.
-		string text = "Greek Inland";
+		string regionName = "Greek Inland";
 		if (regionList != null)
 		{
-			num = RandomMap.RandInt(0, regionList.Count - 1);
-			text = regionList[num];
+			regionName = regionList[RandomMap.RandInt(0, regionList.Count - 1)];
 		}
-		RandomMap.Info("Setting random region " + text);
-		this.GetTerrain(text);
+		RandomMap.Info("Setting random region " + regionName);
+		this.GetTerrain(regionName);
 	}
 
 	private void GetTerrain(string defaultRegion)
@@ -369,39 +367,37 @@ public partial class RMScript : RandomMap
 		RandomMap.SetMapType(this.baseMix);
 		// A non-empty "lighting" variable wins over the region's lighting sets. Only an empty or
 		// missing value triggers the random pick.
-		string text = RandomMap.VariableGet("lighting", "");
-		if (string.IsNullOrEmpty(text))
+		string lightingSet = RandomMap.VariableGet("lighting", "");
+		if (string.IsNullOrEmpty(lightingSet))
 		{
 			// The pick runs from 1 to Count and is shifted down by one to get a list index. With 3
 			// lighting sets the index is 0, 1 or 2.
 			int index = RandomMap.RandInt(1, this.selectedData.LightingSets.Count);
-			text = this.selectedData.LightingSets[index - 1];
+			lightingSet = this.selectedData.LightingSets[index - 1];
 		}
-		RandomMap.SetLightingSet(text);
+		RandomMap.SetLightingSet(lightingSet);
 	}
 
 	public void SetTimeOfDay(RMScript.timeOfDay eTOD, List<RMScript.timeOfDay> eTODList)
 	{
-		int num = (int)eTOD;
+		int timeOfDayValue = (int)eTOD;
 		if (eTOD == RMScript.timeOfDay.eTimeOfDayRandom)
 		{
-			int num2 = 0;
 			if (eTODList != null)
 			{
-				num2 = RandomMap.RandInt(0, eTODList.Count - 1);
-				num = (int)eTODList[num2];
+				timeOfDayValue = (int)eTODList[RandomMap.RandInt(0, eTODList.Count - 1)];
 			}
 			else
 			{
 				// With no list, the random value is 1 to 4 and is mapped through the switch below.
-				num = RandomMap.RandInt(1, 4);
+				timeOfDayValue = RandomMap.RandInt(1, 4);
 			}
-			RandomMap.Info("SetTimeOfDay Setting random time of day " + num);
+			RandomMap.Info("SetTimeOfDay Setting random time of day " + timeOfDayValue);
 		}
 		// Only Morning, Noon and Evening have their own cases. Any other value, including a random
 		// pick that lands elsewhere or eTimeOfDayRandom coming from the list, falls through to
 		// "Afternoon".
-		switch ((RMScript.timeOfDay)num)
+		switch ((RMScript.timeOfDay)timeOfDayValue)
 		{
 		case RMScript.timeOfDay.eTimeOfDayMorning:
 			RandomMap.SetLightingSet("Morning");
@@ -423,35 +419,35 @@ public partial class RMScript : RandomMap
 		// PvP maps get no nuggets from this method.
 		if (!bIsPvP)
 		{
-			Class @class = new Class("nugget");
+			Class nuggetClass = new Class("nugget");
 			// Distance kept from players is 60 by default. An away placement uses 180, or 120 on
 			// "Small" maps.
-			float num = 60f;
+			float avoidPlayerDistance = 60f;
 			if (bAway)
 			{
-				num = 180f;
+				avoidPlayerDistance = 180f;
 				if (string.Compare(strMapSize, "Small", true) == 0)
 				{
-					num = 120f;
+					avoidPlayerDistance = 120f;
 				}
 			}
-			Constraint constraint = new ClassDistanceConstraint("avoidPlayer", cPlayer, num);
-			Constraint constraint2 = new ClassDistanceConstraint("avoidAll", Class.All, 5f);
-			Constraint constraint3 = new ClassDistanceConstraint("avoidNugget", @class, 30f);
-			Constraint constraint4 = new ClassDistanceConstraint("avoidQuest", cQuest, 10f);
-			Constraint constraint5 = new ClassDistanceConstraint("avoidCliff", cCliff, 10f);
+			Constraint avoidPlayer = new ClassDistanceConstraint("avoidPlayer", cPlayer, avoidPlayerDistance);
+			Constraint avoidAll = new ClassDistanceConstraint("avoidAll", Class.All, 5f);
+			Constraint avoidNugget = new ClassDistanceConstraint("avoidNugget", nuggetClass, 30f);
+			Constraint avoidQuest = new ClassDistanceConstraint("avoidQuest", cQuest, 10f);
+			Constraint avoidCliff = new ClassDistanceConstraint("avoidCliff", cCliff, 10f);
 			// Nugget count is 3, with 2 on "Small" and 4 on "Large". Any other size name gets 3.
 			// Comparisons ignore case.
-			int num2 = 3;
+			int nuggetCount = 3;
 			if (string.Compare(strMapSize, "Small", true) == 0)
 			{
-				num2 = 2;
+				nuggetCount = 2;
 			}
 			else if (string.Compare(strMapSize, "Large", true) == 0)
 			{
-				num2 = 4;
+				nuggetCount = 4;
 			}
-			for (int i = 0; i < num2; i++)
+			for (int i = 0; i < nuggetCount; i++)
 			{
 				Nugget nugget = new Nugget(this.m_NextNuggetIndex);
 				if (nugget.IsValid())
@@ -459,12 +455,12 @@ public partial class RMScript : RandomMap
 					nugget.SetMinDistance(0f);
 					// Placement is centred at 0.5, 0.5 with a radius of half the map's X extent.
 					nugget.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
-					nugget.AddToClass(@class);
-					nugget.AddConstraint(constraint);
-					nugget.AddConstraint(constraint2);
-					nugget.AddConstraint(constraint3);
-					nugget.AddConstraint(constraint4);
-					nugget.AddConstraint(constraint5);
+					nugget.AddToClass(nuggetClass);
+					nugget.AddConstraint(avoidPlayer);
+					nugget.AddConstraint(avoidAll);
+					nugget.AddConstraint(avoidNugget);
+					nugget.AddConstraint(avoidQuest);
+					nugget.AddConstraint(avoidCliff);
 					nugget.PlaceAtLoc(0, 0.5f, 0.5f, 1);
 					this.m_NextNuggetIndex++;
 				}
@@ -480,40 +476,40 @@ public partial class RMScript : RandomMap
 	{
 		if (!bIsPvP)
 		{
-			Class @class = new Class("nugget");
-			float num = 60f;
+			Class nuggetClass = new Class("nugget");
+			float avoidPlayerDistance = 60f;
 			if (bAway)
 			{
-				num = 180f;
+				avoidPlayerDistance = 180f;
 				if (string.Compare(strMapSize, "Small", true) == 0)
 				{
-					num = 120f;
+					avoidPlayerDistance = 120f;
 				}
 			}
-			Constraint constraint = new ClassDistanceConstraint("avoidPlayer", cPlayer, num);
-			Constraint constraint2 = new ClassDistanceConstraint("avoidNugget", @class, 30f);
-			int num2 = 3;
+			Constraint avoidPlayer = new ClassDistanceConstraint("avoidPlayer", cPlayer, avoidPlayerDistance);
+			Constraint avoidNugget = new ClassDistanceConstraint("avoidNugget", nuggetClass, 30f);
+			int nuggetCount = 3;
 			if (string.Compare(strMapSize, "Small", true) == 0)
 			{
-				num2 = 2;
+				nuggetCount = 2;
 			}
 			else if (string.Compare(strMapSize, "Large", true) == 0)
 			{
-				num2 = 4;
+				nuggetCount = 4;
 			}
-			for (int i = 0; i < num2; i++)
+			for (int i = 0; i < nuggetCount; i++)
 			{
 				Nugget nugget = new Nugget(this.m_NextNuggetIndex);
 				if (nugget.IsValid())
 				{
 					nugget.SetMinDistance(0f);
 					nugget.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
-					nugget.AddToClass(@class);
-					nugget.AddConstraint(constraint);
-					nugget.AddConstraint(constraint2);
-					foreach (Constraint current in cConstraints)
+					nugget.AddToClass(nuggetClass);
+					nugget.AddConstraint(avoidPlayer);
+					nugget.AddConstraint(avoidNugget);
+					foreach (Constraint extraConstraint in cConstraints)
 					{
-						nugget.AddConstraint(current);
+						nugget.AddConstraint(extraConstraint);
 					}
 					nugget.PlaceAtLoc(0, 0.5f, 0.5f, 1);
 					this.m_NextNuggetIndex++;
@@ -610,9 +606,9 @@ public partial class RMScript : RandomMap
 			this.m_NextNuggetIndex++;
 			return false;
 		}
-		float num = 0f;
-		float num2 = 0f;
-		area.GetLocation(ref num, ref num2);
+		float areaX = 0f;
+		float areaZ = 0f;
+		area.GetLocation(ref areaX, ref areaZ);
 		// The defenders go at the same point as the nugget, before it. Failing to place them is
 		// only logged and does not stop the nugget.
 		if (!excludeDefenseGrouping)
@@ -632,18 +628,13 @@ public partial class RMScript : RandomMap
 			{
 				grouping.AddToClass(nuggetClass);
 			}
-			if (grouping.PlaceAtLoc(nuggetDefenderID, num, num2, 1) == 0)
+			if (grouping.PlaceAtLoc(nuggetDefenderID, areaX, areaZ, 1) == 0)
 			{
-				RandomMap.Info(string.Concat(new object[]
-				{
-					"nuggetUtils: placeLegendaryNugget: Failed to place nugget ",
-					this.m_NextNuggetIndex,
-					" defenders!"
-				}));
+				RandomMap.Info("nuggetUtils: placeLegendaryNugget: Failed to place nugget " + this.m_NextNuggetIndex + " defenders!");
 			}
 		}
 		// The nugget joins nuggetClass only after a successful placement.
-		if (nugget.PlaceAtLoc(0, num, num2, 1) == 1)
+		if (nugget.PlaceAtLoc(0, areaX, areaZ, 1) == 1)
 		{
 			if (nuggetClass != null)
 			{
@@ -690,31 +681,31 @@ public partial class RMScript : RandomMap
 	{
 		// Each trigger helper advances m_CurrentCTTriggerIndex after creating its trigger, so
 		// trigger names stay unique across calls.
-		int num = this.CreateTrigger("UtilsCT_ TRIGGERQUESTVAR_" + this.m_CurrentCTTriggerIndex, true, false);
+		int triggerID = this.CreateTrigger("UtilsCT_ TRIGGERQUESTVAR_" + this.m_CurrentCTTriggerIndex, true, false);
 		this.TriggerEffect_QuestVarSet(strQuestVarName, 0);
 		this.m_CurrentCTTriggerIndex++;
-		return num;
+		return triggerID;
 	}
 
 	public int UtilsCT_SetMapReveal(bool bShowFog, bool bShowBlackMap)
 	{
-		int num = this.CreateTrigger("UtilsCT_REVEALMAP_" + this.m_CurrentCTTriggerIndex, true, true);
+		int triggerID = this.CreateTrigger("UtilsCT_REVEALMAP_" + this.m_CurrentCTTriggerIndex, true, true);
 		// bool.ToString gives "True" or "False", and these strings are what the effect receives.
 		this.TriggerEffect_RenderFogBlackMap(bShowFog.ToString(), bShowBlackMap.ToString());
 		this.m_CurrentCTTriggerIndex++;
-		return num;
+		return triggerID;
 	}
 
 	public int UtilsCT_ForcePlayerPopCosts(int nPlayerID, List<string> UnitList)
 	{
-		int num = this.CreateTrigger("UtilsCT_FORCEPOPCOSTS_" + this.m_CurrentCTTriggerIndex, true, true);
-		foreach (string current in UnitList)
+		int triggerID = this.CreateTrigger("UtilsCT_FORCEPOPCOSTS_" + this.m_CurrentCTTriggerIndex, true, true);
+		foreach (string unitType in UnitList)
 		{
 			// The same -50 adjustment is applied to every listed unit for nPlayerID.
-			this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.PopulationCount, -50f);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.PopulationCount, -50f);
 		}
 		this.m_CurrentCTTriggerIndex++;
-		return num;
+		return triggerID;
 	}
 
 	public int UtilsCT_ModifyUnitHealth(int nPlayerID, string strUnitType, float nAdjustment, float nDelay)
@@ -740,8 +731,8 @@ public partial class RMScript : RandomMap
 	{
 		// This trigger is built step by step rather than through CreateTrigger, so the timer and
 		// the unit-count condition can be added.
-		int num = RandomMap.CreateTrigger("UtilsCT_UNITHEALTH_" + this.m_CurrentCTTriggerIndex);
-		RandomMap.SwitchToTrigger(num);
+		int triggerID = RandomMap.CreateTrigger("UtilsCT_UNITHEALTH_" + this.m_CurrentCTTriggerIndex);
+		RandomMap.SwitchToTrigger(triggerID);
 		RandomMap.SetTriggerActive(true);
 		// A positive delay waits on a timer. A zero or negative delay makes the trigger run
 		// immediately instead.
@@ -759,12 +750,12 @@ public partial class RMScript : RandomMap
 		{
 			this.TriggerCondition_PlayerUnitCount(nChechPlayerID, strCheckUnit, Operator, nCheckCount);
 		}
-		foreach (string current in UnitList)
+		foreach (string unitType in UnitList)
 		{
-			this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.Hitpoints, nAdjustment);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.Hitpoints, nAdjustment);
 		}
 		this.m_CurrentCTTriggerIndex++;
-		return num;
+		return triggerID;
 	}
 
 	public int UtilsCT_ModifyUnitSpeed(int nPlayerID, string strUnitType, float nAdjustment)
@@ -776,13 +767,13 @@ public partial class RMScript : RandomMap
 
 	public int UtilsCT_ModifyUnitSpeed(int nPlayerID, List<string> UnitList, float nAdjustment)
 	{
-		int num = this.CreateTrigger("UtilsCT_UNITSPEED_" + this.m_CurrentCTTriggerIndex, true, true);
-		foreach (string current in UnitList)
+		int triggerID = this.CreateTrigger("UtilsCT_UNITSPEED_" + this.m_CurrentCTTriggerIndex, true, true);
+		foreach (string unitType in UnitList)
 		{
-			this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.Speed, nAdjustment);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.Speed, nAdjustment);
 		}
 		this.m_CurrentCTTriggerIndex++;
-		return num;
+		return triggerID;
 	}
 
 	public int UtilsCT_ModifyUnitRange(int nPlayerID, string strUnitType, float nAdjustment)
@@ -794,13 +785,13 @@ public partial class RMScript : RandomMap
 
 	public int UtilsCT_ModifyUnitRange(int nPlayerID, List<string> UnitList, float nAdjustment)
 	{
-		int num = this.CreateTrigger("UtilsCT_UNITRANGE_" + this.m_CurrentCTTriggerIndex, true, true);
-		foreach (string current in UnitList)
+		int triggerID = this.CreateTrigger("UtilsCT_UNITRANGE_" + this.m_CurrentCTTriggerIndex, true, true);
+		foreach (string unitType in UnitList)
 		{
-			this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.Range, nAdjustment);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.Range, nAdjustment);
 		}
 		this.m_CurrentCTTriggerIndex++;
-		return num;
+		return triggerID;
 	}
 
 	public int UtilsCT_ModifyUnitMeleeDPS(int nPlayerID, string strUnitType, float nVS_BLD, float nVS_INF, float nVS_ARC, float nVS_CAV)
@@ -831,14 +822,8 @@ public partial class RMScript : RandomMap
 	{
 		// The DPS, ship and villager triggers share the "UtilsCT_UNITDPS_P" prefix. Their names
 		// differ only by player and the shared index.
-		int num = this.CreateTrigger(string.Concat(new object[]
-		{
-			"UtilsCT_UNITDPS_P",
-			nPlayerID,
-			"_",
-			this.m_CurrentCTTriggerIndex
-		}), true, true);
-		foreach (string current in UnitList)
+		int triggerID = this.CreateTrigger("UtilsCT_UNITDPS_P" + nPlayerID + "_" + this.m_CurrentCTTriggerIndex, true, true);
+		foreach (string unitType in UnitList)
 		{
 			// bIsMelee selects the Hand bonus fields, otherwise the Ranged ones.
 			if (bIsMelee)
@@ -847,43 +832,43 @@ public partial class RMScript : RandomMap
 				// unchanged.
 				if (nVS_BLD != 0f)
 				{
-					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsBuilding, nVS_BLD);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.HandBonusVsBuilding, nVS_BLD);
 				}
 				if (nVS_INF != 0f)
 				{
-					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractInfantry, nVS_INF);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractInfantry, nVS_INF);
 				}
 				if (nVS_ARC != 0f)
 				{
-					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractArcher, nVS_ARC);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractArcher, nVS_ARC);
 				}
 				if (nVS_CAV != 0f)
 				{
-					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractCavalry, nVS_CAV);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.HandBonusVsAbstractCavalry, nVS_CAV);
 				}
 			}
 			else
 			{
 				if (nVS_BLD != 0f)
 				{
-					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsBuilding, nVS_BLD);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.RangedBonusVsBuilding, nVS_BLD);
 				}
 				if (nVS_INF != 0f)
 				{
-					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractInfantry, nVS_INF);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractInfantry, nVS_INF);
 				}
 				if (nVS_ARC != 0f)
 				{
-					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractArcher, nVS_ARC);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractArcher, nVS_ARC);
 				}
 				if (nVS_CAV != 0f)
 				{
-					this.TriggerEffect_ModifyProtounit(nPlayerID, current, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractCavalry, nVS_CAV);
+					this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractCavalry, nVS_CAV);
 				}
 			}
 		}
 		this.m_CurrentCTTriggerIndex++;
-		return num;
+		return triggerID;
 	}
 
 	public int UtilsCT_ModifyUnitDPSVsShips(int nPlayerID, string strUnitType, float nVS_SHP, bool isMelee)
@@ -895,20 +880,14 @@ public partial class RMScript : RandomMap
 
 	public int UtilsCT_ModifyUnitDPSVsShips(int nPlayerID, List<string> UnitList, float nVS_SHP, bool isMelee)
 	{
-		int num = this.CreateTrigger(string.Concat(new object[]
-		{
-			"UtilsCT_UNITDPS_P",
-			nPlayerID,
-			"_",
-			this.m_CurrentCTTriggerIndex
-		}), true, true);
-		foreach (string current in UnitList)
+		int triggerID = this.CreateTrigger("UtilsCT_UNITDPS_P" + nPlayerID + "_" + this.m_CurrentCTTriggerIndex, true, true);
+		foreach (string unitType in UnitList)
 		{
 			// isMelee selects the hand or ranged ship bonus for every listed unit.
-			this.TriggerEffect_ModifyProtounit(nPlayerID, current, isMelee ? RMScript.ModifyProtoUnitFields.HandBonusVsShip : RMScript.ModifyProtoUnitFields.RangedBonusVsShip, nVS_SHP);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, isMelee ? RMScript.ModifyProtoUnitFields.HandBonusVsShip : RMScript.ModifyProtoUnitFields.RangedBonusVsShip, nVS_SHP);
 		}
 		this.m_CurrentCTTriggerIndex++;
-		return num;
+		return triggerID;
 	}
 
 	public int UtilsCT_ModifyUnitDPSVsVillagers(int nPlayerID, string strUnitType, float nVS_VIL, bool isMelee)
@@ -921,16 +900,16 @@ public partial class RMScript : RandomMap
 	public int UtilsCT_ModifyUnitDPSVsVillagers(int nPlayerID, List<string> UnitList, float nVS_VIL, bool isMelee)
 	{
 		// This trigger always runs immediately. It has no delay option.
-		int num = RandomMap.CreateTrigger("UtilsCT_UNITDPS_P" + nPlayerID + "_" + this.m_CurrentCTTriggerIndex);
-		RandomMap.SwitchToTrigger(num);
+		int triggerID = RandomMap.CreateTrigger("UtilsCT_UNITDPS_P" + nPlayerID + "_" + this.m_CurrentCTTriggerIndex);
+		RandomMap.SwitchToTrigger(triggerID);
 		RandomMap.SetTriggerActive(true);
 		RandomMap.SetTriggerRunImmediately(true);
-		foreach (string current in UnitList)
+		foreach (string unitType in UnitList)
 		{
-			this.TriggerEffect_ModifyProtounit(nPlayerID, current, isMelee ? RMScript.ModifyProtoUnitFields.HandBonusVsAbstractVillager : RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractVillager, nVS_VIL);
+			this.TriggerEffect_ModifyProtounit(nPlayerID, unitType, isMelee ? RMScript.ModifyProtoUnitFields.HandBonusVsAbstractVillager : RMScript.ModifyProtoUnitFields.RangedBonusVsAbstractVillager, nVS_VIL);
 		}
 		this.m_CurrentCTTriggerIndex++;
-		return num;
+		return triggerID;
 	}
 
 	public int UtilsCT_ModifyUnitCosts(int nPlayerID, string strUnitType, float nGold, float nWood, float nFood, float nStone)
