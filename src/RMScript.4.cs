@@ -626,8 +626,7 @@ public partial class RMScript : RandomMap
     }
 
     string strPlayerCivPrefix = Core_GetCivPrefix(strPlayerCiv);
-    string strUnit = strPlayerCivPrefix + m_CUSTOM_SURVIVAL_UNIT[nCivArrayIndex];
-    return strUnit;
+    return strPlayerCivPrefix + m_CUSTOM_SURVIVAL_UNIT[nCivArrayIndex];
   }
 
   public int UtilsCH_GetCivArrayIndex(int PlayerID)
@@ -680,8 +679,7 @@ public partial class RMScript : RandomMap
     // Relies on UtilsCH_GetCivArrayIndex falling back to 0 for an unknown civ.
     int nCivArrayIndex = UtilsCH_GetCivArrayIndex(PlayerID);
     string strPlayerCivPrefix = Core_GetCivPrefix(strPlayerCiv);
-    string strUnit = strPlayerCivPrefix + m_CUSTOM_SIEGE_BUILDING[nCivArrayIndex];
-    return strUnit;
+    return strPlayerCivPrefix + m_CUSTOM_SIEGE_BUILDING[nCivArrayIndex];
   }
 
   public string UtilsCH_GetCustomSiegeUnit(int PlayerID)
@@ -689,8 +687,7 @@ public partial class RMScript : RandomMap
     string strPlayerCiv = RandomMap.GetPlayerCiv(PlayerID);
     int nCivArrayIndex = UtilsCH_GetCivArrayIndex(PlayerID);
     string strPlayerCivPrefix = Core_GetCivPrefix(strPlayerCiv);
-    string strUnit = strPlayerCivPrefix + m_CUSTOM_SIEGE_UNIT[nCivArrayIndex];
-    return strUnit;
+    return strPlayerCivPrefix + m_CUSTOM_SIEGE_UNIT[nCivArrayIndex];
   }
   /******************************************************************
    *********** UtilsGT Code - Do not modify below this line *********

@@ -547,7 +547,7 @@ public partial class RMScript : RandomMap {
         // Offset is the village size in meters turned into a map fraction and added to both
         // coordinates, so the four towers sit on the corners of a square around the centre. Size
         // 15 gives corners 15 m out along each axis, about 21 m away on the diagonal.
-        float offset = XMetersToFraction((float)data.VillageSize);
+        float offset = XMetersToFraction(data.VillageSize);
         // Each name is built from the current village ID so that separate villages on one map do
         // not collide.
         string villageName = "Village " + m_CurrentVillageID;
@@ -583,7 +583,7 @@ public partial class RMScript : RandomMap {
         {
             ObjectDef factoryDef = new ObjectDef(villageName + " Factories");
             factoryDef.AddItem(data.FactoryName, 1);
-            factoryDef.SetMaxDistance((float)data.VillageSize);
+            factoryDef.SetMaxDistance(data.VillageSize);
             // Factories and houses share a thin ring from 0.9 to 1.0 times the village size. Size
             // 15 gives 13.5 to 15 m from the centre.
             factoryDef.SetMinDistance(data.VillageSize * 0.9f);
@@ -598,7 +598,7 @@ public partial class RMScript : RandomMap {
         {
             ObjectDef houseDef = new ObjectDef(villageName + " Houses");
             houseDef.AddItem(strProtoHouse, 1);
-            houseDef.SetMaxDistance((float)data.VillageSize);
+            houseDef.SetMaxDistance(data.VillageSize);
             houseDef.SetMinDistance(data.VillageSize * 0.9f);
             houseDef.AddConstraint(avoidFactories);
             houseDef.AddConstraint(avoidTowers);
@@ -613,7 +613,7 @@ public partial class RMScript : RandomMap {
             // The storehouse ring starts where the factory and house ring ends. Size 15 gives 15
             // to 16.5 m, against 13.5 to 15 m for houses and factories.
             storehouseDef.SetMaxDistance(data.VillageSize * 1.1f);
-            storehouseDef.SetMinDistance((float)data.VillageSize);
+            storehouseDef.SetMinDistance(data.VillageSize);
             storehouseDef.AddConstraint(avoidFactories);
             storehouseDef.AddConstraint(avoidTowers);
             storehouseDef.AddConstraint(avoidHouses);

@@ -20,7 +20,7 @@ public partial class RMScript:RandomMap
         forestArea.SetMinBlobDistance(minBlobDistance);
         forestArea.SetMaxBlobDistance(maxBlobDistance);
         forestArea.SetCoherence(coherence);
-        forestArea.SetSmoothDistance((int)smoothDistance);
+        forestArea.SetSmoothDistance(smoothDistance);
 
         // Joining the forest class lets mAvoidForest keep later forests apart from this one.
         forestArea.AddToClass(mClassForest);
@@ -45,7 +45,7 @@ public partial class RMScript:RandomMap
         float minSize = AreaTilesToFraction(settingMapResources == 2 ? mediumVillageGrantedResources : settingMapResources == 1 ? 200 : 120);
         float maxSize = AreaTilesToFraction(settingMapResources == 2 ? 280 : settingMapResources == 1 ? 220 : 150);
 
-        ClassDistanceConstraint avoidPlayerClass = new ClassDistanceConstraint("player forest avoid player", mClassPlayer, (float)24.0);
+        ClassDistanceConstraint avoidPlayerClass = new ClassDistanceConstraint("player forest avoid player", mClassPlayer, 24.0f);
 
         // The loop starts at 1, so index 0 never receives a player forest. Spectators are skipped
         // as well.
@@ -55,16 +55,16 @@ public partial class RMScript:RandomMap
                 continue;
 
             Area playerArea = FindArea("Player" + i);
-            constraints.Add(new AreaMaxDistanceConstraint("player forest max constraint" + i, playerArea, (float)50.0));  
+            constraints.Add(new AreaMaxDistanceConstraint("player forest max constraint" + i, playerArea, 50.0f));  
             constraints.Add(avoidPlayerClass);
             constraints.Add(mAvoidAll);
             constraints.Add(mAvoidForest);
 
             if (additionalConstraints != null)
             {
-                foreach (Constraint j in additionalConstraints)
+                foreach (Constraint additionalConstraint in additionalConstraints)
                 {
-                    constraints.Add(j);
+                    constraints.Add(additionalConstraint);
                 }
             }
 
@@ -75,7 +75,7 @@ public partial class RMScript:RandomMap
             // normalised below so forestDist alone sets how far away the forest lands.
             float xRun = playerX - 0.5f;
             float zRun = playerZ - 0.5f;
-            float len = (float)System.Math.Sqrt((double)(xRun * xRun + zRun * zRun));
+            float len = (float)System.Math.Sqrt(xRun * xRun + zRun * zRun);
             // A player standing exactly on the center has no outward direction. A fixed diagonal
             // unit vector is used so the division below never divides by zero.
             if (len == 0.0f)
@@ -103,14 +103,14 @@ public partial class RMScript:RandomMap
                 float angle = RandFloat(-0.5f * (float)System.Math.PI, 0.5f * (float)System.Math.PI);
                 // This is the standard 2D rotation of (xRun, zRun) by angle. Since the input is a
                 // unit vector, the result is still unit length.
-                float randXRun = (float)System.Math.Cos((double)angle) * xRun - (float)System.Math.Sin((double)angle) * zRun;
-                float randZRun = (float)System.Math.Sin((double)angle) * xRun + (float)System.Math.Cos((double)angle) * zRun;
+                float randXRun = (float)System.Math.Cos(angle) * xRun - (float)System.Math.Sin(angle) * zRun;
+                float randZRun = (float)System.Math.Sin(angle) * xRun + (float)System.Math.Cos(angle) * zRun;
 
                 // The position is clamped to 0..1 so a player near the edge never asks for a
                 // location off the map.
-                float xLocFraction = (float)System.Math.Min(1.0f, (float)System.Math.Max(0.0f, playerX + randXRun * forestDist));
-                float zLocFraction = (float)System.Math.Min(1.0f, (float)System.Math.Max(0.0f, playerZ + randZRun * forestDist));
-                    placedForest = createSingleForest(constraints, "player forest " + i + tries, minSize, maxSize, forestType, (float)1.0f, (float)0.0f, (float)0.0f, 2, 4, (float)4.0f, (float)8.0f, (float)0.25f, 5, xLocFraction, zLocFraction);
+                float xLocFraction = System.Math.Min(1.0f, System.Math.Max(0.0f, playerX + randXRun * forestDist));
+                float zLocFraction = System.Math.Min(1.0f, System.Math.Max(0.0f, playerZ + randZRun * forestDist));
+                    placedForest = createSingleForest(constraints, "player forest " + i + tries, minSize, maxSize, forestType, 1.0f, 0.0f, 0.0f, 2, 4, 4.0f, 8.0f, 0.25f, 5, xLocFraction, zLocFraction);
                     tries++;
             }
             constraints.Clear();
@@ -280,8 +280,8 @@ public partial class RMScript:RandomMap
         // river's course.
         waterArea.SetMinBlobs(0);
         waterArea.SetMaxBlobs(0);
-        waterArea.SetMinBlobDistance((float)5.0);
-        waterArea.SetMaxBlobDistance((float)10.0);
+        waterArea.SetMinBlobDistance(5.0f);
+        waterArea.SetMaxBlobDistance(10.0f);
         if (xLocFraction >= 0.0f && zLocFraction >= 0.0f)
             waterArea.SetLocation(xLocFraction, zLocFraction);
         waterArea.SetCoherence(coherence);
@@ -317,7 +317,7 @@ public partial class RMScript:RandomMap
             {
                 // The counter gives each shallow a distinct name. Each one covers 0.035 to 0.045
                 // of the map.
-                createShallow(waterName + " Shallow" + (counter++).ToString(), (float)0.035f, (float)0.045f, (float)0.9f, shallowHeight, j);
+                createShallow(waterName + " Shallow" + (counter++).ToString(), 0.035f, 0.045f, 0.9f, shallowHeight, j);
             }
         }
     }
@@ -328,12 +328,12 @@ public partial class RMScript:RandomMap
         Area shallowArea = new Area(shallowName);
         shallowArea.SetSize(minFraction, maxFraction);
         shallowArea.SetCoherence(coherence);
-        shallowArea.SetSmoothDistance((int)5);
+        shallowArea.SetSmoothDistance(5);
         shallowArea.SetLocation(segment.xFraction1, segment.zFraction1);
 
         shallowArea.SetBaseHeight(height);
         shallowArea.SetElevationType(ElevationType.HillElevation);
-        shallowArea.SetElevationEdgeFalloffDist((float)10.0);
+        shallowArea.SetElevationEdgeFalloffDist(10.0f);
         shallowArea.SetElevationRelative(true);
         shallowArea.SetHeightBlend(2);
 
@@ -429,7 +429,7 @@ public partial class RMScript:RandomMap
     {
         // Example: pointsPerWaypoint 4 gives step 0.25, and the inner loop makes pieces over t =
         // 0..0.25, 0.25..0.5, 0.5..0.75 and 0.75..1 of each leg.
-        float step = (float)1.0 / pointsPerWaypoint;
+        float step = 1.0f / pointsPerWaypoint;
         // At least two waypoints are needed. With fewer, nothing is built.
         for (int i = 0; i < (waypoints.Count - 1); i++)
         {
@@ -446,8 +446,8 @@ public partial class RMScript:RandomMap
                 float bx;
                 float bz;
 
-                segment.GetPoint((float)step * j, out ax, out az);
-                segment.GetPoint((float)step * (j + 1), out bx, out bz);
+                segment.GetPoint(step * j, out ax, out az);
+                segment.GetPoint(step * (j + 1), out bx, out bz);
 
                 // Each end of a piece is jittered on its own, so neighbouring pieces do not share
                 // exact endpoints. The area is centred on the jittered midpoint.
@@ -464,7 +464,7 @@ public partial class RMScript:RandomMap
                 cur.SetTerrainType(pathTexture);
                 cur.SetWarnFailure(false);
                 // Zero blobs keep each piece a single area stretched along its segment.
-                cur.SetBlobParams(0, 0, (float)0.0, (float)0.0);
+                cur.SetBlobParams(0, 0, 0.0f, 0.0f);
                 cur.SetSmoothDistance(smoothDistance);
                 cur.AddToClass(mClassPath);
                 cur.Build();
@@ -539,7 +539,7 @@ public partial class RMScript:RandomMap
         float zLocFraction, mapMineSizes mineSize)
     {
         ObjectDef goldObj = new ObjectDef(areaName);
-        goldObj.AddItem(goldMineSizeLookup(mineSize), (int)1, (float)0.0);
+        goldObj.AddItem(goldMineSizeLookup(mineSize), 1, 0.0f);
         goldObj.SetMinDistance(XFractionToMeters(minDistance));
         goldObj.SetMaxDistance(XFractionToMeters(maxDistance));
 
@@ -569,7 +569,7 @@ public partial class RMScript:RandomMap
         float zLocFraction, mapMineSizes mineSize)
     {
         ObjectDef stoneObj = new ObjectDef(areaName);
-        stoneObj.AddItem(stoneMineSizeLookup(mineSize), (int)1, (float)0.0);
+        stoneObj.AddItem(stoneMineSizeLookup(mineSize), 1, 0.0f);
         stoneObj.SetMinDistance(XFractionToMeters(minDistance));
         stoneObj.SetMaxDistance(XFractionToMeters(maxDistance));
 
@@ -601,7 +601,7 @@ public partial class RMScript:RandomMap
             clusterArea.SetWarnFailure(false);
             // minDistance and maxDistance are used here as the size of the cluster area.
             clusterArea.SetSize(minDistance, maxDistance);
-            clusterArea.SetCoherence((float)1.0);
+            clusterArea.SetCoherence(1.0f);
             clusterArea.AddToClass(mClassMineCluster);
 
             if (xLocFraction >= 0.0f && zLocFraction >= 0.0f)
@@ -620,10 +620,10 @@ public partial class RMScript:RandomMap
             if (clusterArea.Build())
             {
                 ObjectDef StoneObj = new ObjectDef(areaName + i +" Stone");
-                StoneObj.AddItem(stoneMineSizeLookup(size), (int)1, (float)0.0);
+                StoneObj.AddItem(stoneMineSizeLookup(size), 1, 0.0f);
                 StoneObj.PlaceInArea(0, clusterArea, clusterObjects);
                 ObjectDef GoldObj = new ObjectDef(areaName + i +" Gold");
-                GoldObj.AddItem(goldMineSizeLookup(size), (int)1, (float)0.0);
+                GoldObj.AddItem(goldMineSizeLookup(size), 1, 0.0f);
                 GoldObj.PlaceInArea(0, clusterArea, clusterObjects + 1);
             }
         }
@@ -662,13 +662,13 @@ public partial class RMScript:RandomMap
         int desiredHuntableCount, int minNumberPerHerd, int maxNumberPerHerd, float distance, float xLocFraction, float zLocFraction)
     {
         ObjectDef huntObj = new ObjectDef(areaName);
-        huntObj.AddItem(huntableType, (int)1, (float)1.0);
+        huntObj.AddItem(huntableType, 1, 1.0f);
         huntObj.SetCreateHerd(true);
 
         ObjectDef treeObj = new ObjectDef(areaName + " trees");
         // The tree count is drawn once per call, so every herd from this call gets the same number
         // of straggler trees.
-        treeObj.AddItem(stragglerTreeType, RandInt(1, 3), (float)5.0);
+        treeObj.AddItem(stragglerTreeType, RandInt(1, 3), 5.0f);
         treeObj.SetCreateHerd(true);
 
         int placedHuntCount = 0;
@@ -703,7 +703,7 @@ public partial class RMScript:RandomMap
                 // Herd size is drawn again for each area, unlike createHuntables, which draws it
                 // once for all herds.
                 huntObj.PlaceInArea(0, huntableArea, RandInt(minNumberPerHerd, maxNumberPerHerd));
-                treeObj.PlaceInArea(0, huntableArea, (int)1);
+                treeObj.PlaceInArea(0, huntableArea, 1);
                 placedHuntCount++;
             }
             else
@@ -733,7 +733,7 @@ public partial class RMScript:RandomMap
     {
         ObjectDef predObj = new ObjectDef(areaName);
         // Each placement puts a group of maxNumberPerHerd predators spaced 4 apart.
-        predObj.AddItem(predatorType, maxNumberPerHerd, (float)4.0);
+        predObj.AddItem(predatorType, maxNumberPerHerd, 4.0f);
         // The minimum distance is passed as given, while the maximum is converted from a map
         // fraction to meters.
         predObj.SetMinDistance(minDistance);
@@ -750,7 +750,7 @@ public partial class RMScript:RandomMap
         int failCount = 0;
         for (int i = 0; i < desiredPredatorCount; i++)
         {
-            if (predObj.PlaceAtLoc(0, xLocFraction, zLocFraction, (int)1) == 0)
+            if (predObj.PlaceAtLoc(0, xLocFraction, zLocFraction, 1) == 0)
                 failCount++;
 
             // The second failed placement ends the call, even if earlier ones succeeded.
@@ -766,7 +766,7 @@ public partial class RMScript:RandomMap
         int desiredPlacedCount, float minDistance, float maxDistance, float xLocFraction, float zLocFraction)
     {
         ObjectDef dangerObj = new ObjectDef(areaName);
-        dangerObj.AddItem(skirmishDangerousOrHerdableType, skirmishSuggestedDangerousOrHerdableNum, (float)4.0);
+        dangerObj.AddItem(skirmishDangerousOrHerdableType, skirmishSuggestedDangerousOrHerdableNum, 4.0f);
         dangerObj.SetMinDistance(minDistance);
         dangerObj.SetMaxDistance(XFractionToMeters(maxDistance));
         dangerObj.AddToClass(mClassDangerousAndHerdable);
@@ -782,7 +782,7 @@ public partial class RMScript:RandomMap
         int failCount = 0;
         for (int i = 0; i < desiredPlacedCount; i++)
         {
-            if (dangerObj.PlaceAtLoc(0, xLocFraction, zLocFraction, (int)1) == 0)
+            if (dangerObj.PlaceAtLoc(0, xLocFraction, zLocFraction, 1) == 0)
                 failCount++;
 
             // As with predators, the second failure stops further placement.
@@ -799,8 +799,8 @@ public partial class RMScript:RandomMap
     {
         ObjectDef stragObj = new ObjectDef(areaName);
         // Each placed group is three straggler trees plus two grass blade objects.
-        stragObj.AddItem(stragglerTreeType, 3, (float)4.0);
-        stragObj.AddItem(grassBladesType, 2, (float)2.0);
+        stragObj.AddItem(stragglerTreeType, 3, 4.0f);
+        stragObj.AddItem(grassBladesType, 2, 2.0f);
         stragObj.SetMinDistance(XFractionToMeters(minDistance));
         stragObj.SetMaxDistance(XFractionToMeters(maxDistance));
 
@@ -819,7 +819,7 @@ public partial class RMScript:RandomMap
          float minDistance, float maxDistance, float xLocFraction, float zLocFraction)
     {
         ObjectDef berryTree = new ObjectDef(areaName);
-        berryTree.AddItem("BerryBush", treesPerCluster, (float)3.0);
+        berryTree.AddItem("BerryBush", treesPerCluster, 3.0f);
         berryTree.SetMinDistance(XFractionToMeters(minDistance));
         berryTree.SetMaxDistance(XFractionToMeters(maxDistance));
 
@@ -845,7 +845,7 @@ public partial class RMScript:RandomMap
         float xLocFraction, float zLocFraction)
     {
         ObjectDef fishObj = new ObjectDef(areaName);
-        fishObj.AddItem("Resource_Fish", (int)1, (float)0.0);
+        fishObj.AddItem("Resource_Fish", 1, 0.0f);
         fishObj.SetMinDistance(XFractionToMeters( minDistance));
         fishObj.SetMaxDistance(XFractionToMeters(maxDistance));
         // Shore fish avoid the map edge whenever that constraint has been set up. Water fish get
@@ -868,7 +868,7 @@ public partial class RMScript:RandomMap
       float minDistance, float maxDistance, float xLocFraction, float zLocFraction)
     {
         ObjectDef fishObj = new ObjectDef(areaName);
-        fishObj.AddItem("Resource_Fish", (int)1, (float)0.0);
+        fishObj.AddItem("Resource_Fish", 1, 0.0f);
         fishObj.SetMinDistance(XFractionToMeters(minDistance));
         fishObj.SetMaxDistance(XFractionToMeters(maxDistance));
 

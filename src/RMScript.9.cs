@@ -533,7 +533,7 @@ public partial class RMScript : RandomMap {
 		for (int i = 0; i < 2; i++) {
 			RandomMap.SwitchToTrigger(RandomMap.CreateTrigger("AI attack test" + i.ToString()));
 			// The two opponents start two seconds apart, at 10 and 12 seconds.
-			TriggerCondition_Timer(10f + (float) i * 2f);
+			TriggerCondition_Timer(10f + i * 2f);
 			TriggerEffect_GrantResources(enemyPlayerID[i], "food", 150);
 			TriggerEffect_GrantResources(enemyPlayerID[i], "wood", 150);
 			TriggerEffect_GrantResources(enemyPlayerID[i], "gold", 150);
