@@ -394,27 +394,27 @@ public partial class RMScript : RandomMap {
     {
         // The class fields, huntableType and predatorType must already be set, since they are
         // passed into the constraints here.
-        mAvoidAll = new TypeDistanceConstraint("avoid all", "all", 2.0f);
+        mAvoidAll = new TypeDistanceConstraint("avoid all", "all", cAvoidAllDist);
 
-        mAvoidWater = new TerrainDistanceConstraint("avoid water", "Land", false, 10.0f);
+        mAvoidWater = new TerrainDistanceConstraint("avoid water", "Land", false, cAvoidWaterDist);
 
         mBigForestAvoidWater = new TerrainDistanceConstraint("big forest avoid water",
-            "Land", false, 25.0f);
+            "Land", false, cBigForestAvoidWaterDist);
 
         mCliffAvoidWater = new TerrainDistanceConstraint("cliff avoid water", "Land", false, cliffAvoidWaterDist);
 
         mOuterForestAvoidWater = new TerrainDistanceConstraint("outer forest avoid water",
-            "Land", false, 70.0f);
+            "Land", false, cOuterForestAvoidWaterDist);
 
         mForestAvoidWater = new TerrainDistanceConstraint("forest avoid water", "Land",
             false, forestAvoidWaterDist);
 
-        mAvoidLand = new TerrainDistanceConstraint("land constraint", "Land", true, 3.0f);
+        mAvoidLand = new TerrainDistanceConstraint("land constraint", "Land", true, cAvoidLandDist);
         
-        mAvoidCliff = new ClassDistanceConstraint("avoid cliff", mClassCliff, 30.0f);
+        mAvoidCliff = new ClassDistanceConstraint("avoid cliff", mClassCliff, cAvoidCliffDist);
 
         mForestAvoidCliff = new ClassDistanceConstraint("forest avoid cliff",
-            mClassCliff, 25.0f);
+            mClassCliff, cForestAvoidCliffDist);
 
         mShortAvoidCliff = new ClassDistanceConstraint("short avoid cliff", mClassCliff,
             shortAvoidCliffDist);
@@ -425,7 +425,7 @@ public partial class RMScript : RandomMap {
 
         mOasisForestPlayerGroupingConstraint = new ClassDistanceConstraint(
             "Oasis forest player grouping constraint", mClassPlayer,
-            30.0f);
+            cOasisForestPlayerGroupingDist);
 
         mPlayerConstraint = new ClassDistanceConstraint("keep away from the player",
             mClassPlayer, playerConstraintDist);
@@ -437,24 +437,24 @@ public partial class RMScript : RandomMap {
             "quest target constraint", mQuestTargetClass, questTargetConstraintDist);
 
         mQuestTargetConstraintFar = new ClassDistanceConstraint(
-            "quest target constraint far", mQuestTargetClass, 30.0f);
+            "quest target constraint far", mQuestTargetClass, cQuestTargetFarDist);
 
         mCliffPlayerGroupingConstraint = new ClassDistanceConstraint(
-            "cliff player grouping constraint", mClassPlayer, 50.0f);
+            "cliff player grouping constraint", mClassPlayer, cCliffPlayerGroupingDist);
 
         mDeerPlayerGroupingConstraint = new ClassDistanceConstraint(
             "deer player grouping constraint" , mClassPlayer, deerPlayerGroupingConstraint);
 
         mMediumPlayerConstraint = new ClassDistanceConstraint(
-            "keep away from the player medium", mClassPlayer, 25.0f);
+            "keep away from the player medium", mClassPlayer, cMediumPlayerDist);
 
         mMinePlayerGroupingConstraint = new ClassDistanceConstraint(
             "Mine player grouping constraint", mClassPlayer, cMinePlayerDist);
 
-        mForestVsResources = new TypeDistanceConstraint("forest", "resource", 4.0f);
+        mForestVsResources = new TypeDistanceConstraint("forest", "resource", cForestVsResourcesDist);
 
         mBerryVsBerry = new TypeDistanceConstraint("berry vs berry",
-           "BerryBush", 40.0f);
+           "BerryBush", cBerryVsBerryDist);
 
         mBerryVsForest = new ClassDistanceConstraint("berry vs forest",
             mClassForest, berryVsForestDist);
@@ -463,13 +463,13 @@ public partial class RMScript : RandomMap {
             mClassCliff, cCliffVsCliffDist);
 
         mCliffVsForest = new ClassDistanceConstraint("cliff vs forest",
-            mClassForest, 50.0f);
+            mClassForest, cCliffVsForestDist);
 
         mForestVsForest = new ClassDistanceConstraint("forest vs forest",
             mClassForest, forestVsForestDist);
 
         mOuterForestVsForest = new ClassDistanceConstraint(
-            "outer forest vs forest", mClassForest, 50.0f);
+            "outer forest vs forest", mClassForest, cOuterForestVsForestDist);
 
         mBigForestVsBigForest = new ClassDistanceConstraint("bigForest vs bigForest",
             mClassForest, bigForestVsBigForestDist);
@@ -487,17 +487,17 @@ public partial class RMScript : RandomMap {
             huntableType, deerVsDeerDist);
 
         mDeerVsGold = new TypeDistanceConstraint("deer vs gold",
-            "gold", 5.0f);
-        mDeerVsGold.SetBufferDistance(10.0f);
+            "gold", cDeerVsGoldDist);
+        mDeerVsGold.SetBufferDistance(cDeerVsGoldBufferDist);
 
         mDeerVsStone = new TypeDistanceConstraint("deer vs stone",
-            "stone", 5.0f);
-        mDeerVsStone.SetBufferDistance(10.0f);
+            "stone", cDeerVsStoneDist);
+        mDeerVsStone.SetBufferDistance(cDeerVsStoneBufferDist);
 
-        mDeerVsTree = new TypeDistanceConstraint("deer vs tree", "tree", 6.0f);
-        mDeerVsTree.SetBufferDistance(10.0f);
+        mDeerVsTree = new TypeDistanceConstraint("deer vs tree", "tree", cDeerVsTreeDist);
+        mDeerVsTree.SetBufferDistance(cDeerVsTreeBufferDist);
 
-        mLakeVsLake = new ClassDistanceConstraint("lake vs lake", mClassLake, 40.0f);
+        mLakeVsLake = new ClassDistanceConstraint("lake vs lake", mClassLake, cLakeVsLakeDist);
 
         mPredatorVsPredator = new TypeDistanceConstraint("predator vs predator",
             predatorType, predatorVsPredatorDist);
@@ -516,7 +516,7 @@ public partial class RMScript : RandomMap {
             "Resource_Fish", fishVsFishDist);
 
         mFishNearShore = new TerrainMaxDistanceConstraint("fish Near Shore",
-            "Land", true, 6.0f);
+            "Land", true, cFishNearShoreDist);
 
         // Keeps fish inside the middle 90% of each axis, 5% clear of every edge.
         mFishAvoidEdgeOfMap = new BoxConstraint("FishAvoidEdgeOfMap",
@@ -527,14 +527,14 @@ public partial class RMScript : RandomMap {
 
         // Grows with map size: setting 2 gives 30 + 5 × 2 = 40.
         mMinesAvoidPlayers = new ClassDistanceConstraint("Mines Avoid Players",
-            mClassPlayer, 30.0f + 5.0f * settingMapSize);
+            mClassPlayer, cMinesAvoidPlayers + cMinesAvoidPlayersMapFactor * settingMapSize);
     }
 
 	private void createForest(System.Collections.Generic.List<Constraint> constraints, string name, int desiredForests, float minFraction, float maxFraction, string forestTypeName, float density,
         float clumpiness, float brush, int minBlobs, int maxBlobs, float minBlobDistance, float maxBlobDistance, float coherence, int smoothDistance, float xLocFraction, float zLocFraction, bool bCreateOasisDistConstraint, float oasisDist, bool bAddToClass) {
         // Counts consecutive failed builds: it resets on success, and after 5 failures in a row
         // the method returns, possibly with fewer than desiredForests made.
-        int successcount = 0;
+        int failureCount = 0;
         for (int i = 0; i < desiredForests; i++) {
             // mForest is overwritten each pass; afterwards it holds the last area attempted.
             mForest = new Area(name + i);
@@ -568,11 +568,11 @@ public partial class RMScript : RandomMap {
             // Build it!
             if (mForest.Build() == false) {
                 // Track failures so we can avoid infinite loops.
-                successcount++;
-                if (successcount >= 5) // We've failed too much.
+                failureCount++;
+                if (failureCount >= 5) // We've failed too much.
                     return;
             } else {
-                successcount = 0; // Reset the counter
+                failureCount = 0; // Reset the counter
             }
             // Rebuilt each pass around the current forest, including one that failed to build, so
             // mInsideOasis ends up tied to the last area attempted unless the method returned

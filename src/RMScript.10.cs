@@ -97,12 +97,12 @@ public partial class RMScript : RandomMap
         SetTriggerLoop(true);
 
         TriggerCondition_QuestVarCheck($"{trigName} Get Resources", "==", 1);
-        TriggerCondition_Timer(10);
+        TriggerCondition_Timer(capturedVillageTrickleInterval);
 
         // Co-op is detected by whether the second human slot is human; only then does a computer
         // owner get the co-op amount, while a human owner, or any owner outside co-op, gets the
         // flat 5 of each resource.
-        if (IsPlayerHuman(humanPlayerID[1]) && !IsPlayerHuman(playerID))
+        if (IsPlayerHuman(humanPlayerID[secondHumanIndex]) && !IsPlayerHuman(playerID))
         {
             TriggerEffect_GrantResources(playerID, "wood", capturedVillageTrickleAmountCoopEnemy);
             TriggerEffect_GrantResources(playerID, "food", capturedVillageTrickleAmountCoopEnemy);
@@ -110,9 +110,9 @@ public partial class RMScript : RandomMap
         }
         else
         {
-            TriggerEffect_GrantResources(playerID, "wood", 5);
-            TriggerEffect_GrantResources(playerID, "food", 5);
-            TriggerEffect_GrantResources(playerID, "gold", 5);
+            TriggerEffect_GrantResources(playerID, "wood", capturedVillageTrickleAmount);
+            TriggerEffect_GrantResources(playerID, "food", capturedVillageTrickleAmount);
+            TriggerEffect_GrantResources(playerID, "gold", capturedVillageTrickleAmount);
         }
     }
 
@@ -122,9 +122,9 @@ public partial class RMScript : RandomMap
 
         if(IsPlayerHuman(playerID))
         {
-            // The bound of 2 matches the two entries of enemyPlayerID; adding an enemy slot needs
-            // this loop bound raised too.
-            for(int i=0; i < 2; i++)
+            // numEnemyPlayers matches the two entries of enemyPlayerID; adding an enemy slot needs
+            // it raised too.
+            for(int i=0; i < numEnemyPlayers; i++)
             {
                 TriggerEffect_AIFunc(enemyPlayerID[i], "ForcedResign", 1);
             }

@@ -126,7 +126,7 @@ public partial class RMScript : RandomMap
         if (dTechList.ContainsKey(techName))
         {
           int techId = dTechList[techName];
-          TriggerEffect_SetTechStatus(playerID, techId, 2);
+          TriggerEffect_SetTechStatus(playerID, techId, m_TechStatusActive);
         }
       }
       return triggerID;
@@ -658,8 +658,8 @@ public partial class RMScript : RandomMap
       // A single trigger sets the wall and tower techs for ages 1 through 4.
       for (int cur = 1; cur <= 4; cur++)
       {
-        TriggerEffect_SetTechStatus(playerID, UtilsCH_GetMiscTechByTypeAndAge(playerID, MiscTechType.TechWAL, cur), 2);
-        TriggerEffect_SetTechStatus(playerID, UtilsCH_GetMiscTechByTypeAndAge(playerID, MiscTechType.TechTOW, cur), 2);
+        TriggerEffect_SetTechStatus(playerID, UtilsCH_GetMiscTechByTypeAndAge(playerID, MiscTechType.TechWAL, cur), m_TechStatusActive);
+        TriggerEffect_SetTechStatus(playerID, UtilsCH_GetMiscTechByTypeAndAge(playerID, MiscTechType.TechTOW, cur), m_TechStatusActive);
       }
 
       //Upgrade the fortress health

@@ -209,7 +209,7 @@ public partial class RMScript : RandomMap
             CreateTrigger("UtilsGT_OR_P" + playerId + "_RemoveMilestoneStone", true, true, false, 4, false, false); //isOr
             // The trigger is not looping, so the 25 stone is taken only once, after tech 1183
             // reaches status 2.
-            TriggerCondition_TechStatusEquals(playerId, 1183, 2); // milestone_resourcetrickle_1 (stone) researched
+            TriggerCondition_TechStatusEquals(playerId, 1183, m_TechStatusActive); // milestone_resourcetrickle_1 (stone) researched
             TriggerEffect_GrantResources(playerId, "stone", -25);
 
             if(playerId == 1)
@@ -427,7 +427,7 @@ public partial class RMScript : RandomMap
         }
 
         CreateTrigger("UtilsGT_OR_Age2_P" + playerId, true, true, false, 4, false, false); //isOr
-        TriggerCondition_TechStatusEquals(playerId, UtilsCH_GetAgeTechID(playerId, 2), 2);
+        TriggerCondition_TechStatusEquals(playerId, UtilsCH_GetAgeTechID(playerId, 2), m_TechStatusActive);
         TriggerEffect_QuestObjectiveFail(questId, "OptionalRestrictAge2");
     }
 
@@ -441,7 +441,7 @@ public partial class RMScript : RandomMap
         }
 
         CreateTrigger("UtilsGT_OR_Age3_P" + playerId, true, true, false, 4, false, false); //isOr
-        TriggerCondition_TechStatusEquals(playerId, UtilsCH_GetAgeTechID(playerId, 3), 2);
+        TriggerCondition_TechStatusEquals(playerId, UtilsCH_GetAgeTechID(playerId, 3), m_TechStatusActive);
         TriggerEffect_QuestObjectiveFail(questId, "OptionalRestrictAge3");
     }
 
@@ -455,7 +455,7 @@ public partial class RMScript : RandomMap
         }
 
         CreateTrigger("UtilsGT_OR_Age4_P" + playerId, true, true, false, 4, false, false); //isOr
-        TriggerCondition_TechStatusEquals(playerId, UtilsCH_GetAgeTechID(playerId, 4), 2);
+        TriggerCondition_TechStatusEquals(playerId, UtilsCH_GetAgeTechID(playerId, 4), m_TechStatusActive);
         TriggerEffect_QuestObjectiveFail(questId, "OptionalRestrictAge4");
     }
 

@@ -417,9 +417,7 @@ public partial class RMScript : RandomMap {
             default:
                 {
                     villageDataSet.FactoryCount = 2;
-                    // Large and default main unit counts come from
-                    // capturedVillageTrickleAmountCoopEnemy and are not fixed here.
-                    amount = capturedVillageTrickleAmountCoopEnemy;
+                    amount = 10;
                     supportAmount = 8;
                     villageDataSet.HouseCount = 6;
                     villageDataSet.GrantedFood = 300;

@@ -40,9 +40,9 @@ public partial class RMScript:RandomMap
     void createPlayerForests(int settingMapResources, List<Constraint> additionalConstraints)
     {
         List<Constraint> constraints = new List<Constraint>();
-        // Setting 2 takes its minimum from mediumVillageGrantedResources. Setting 1 gives 200 to
-        // 220 tiles, and any other value gives 120 to 150.
-        float minSize = AreaTilesToFraction(settingMapResources == 2 ? mediumVillageGrantedResources : settingMapResources == 1 ? 200 : 120);
+        // Setting 2 gives 250 to 280 tiles, setting 1 gives 200 to 220, and any other value gives
+        // 120 to 150.
+        float minSize = AreaTilesToFraction(settingMapResources == 2 ? 250 : settingMapResources == 1 ? 200 : 120);
         float maxSize = AreaTilesToFraction(settingMapResources == 2 ? 280 : settingMapResources == 1 ? 220 : 150);
 
         ClassDistanceConstraint avoidPlayerClass = new ClassDistanceConstraint("player forest avoid player", mClassPlayer, 24.0f);
@@ -89,7 +89,7 @@ public partial class RMScript:RandomMap
                 zRun /= len;
             }
 
-            float forestDist = XTilesToFraction(numForests);
+            float forestDist = XTilesToFraction(30);
 
             bool placedForest = false;
             int tries = 0;
@@ -716,7 +716,7 @@ public partial class RMScript:RandomMap
             }
 
             // This leads to fewer placed animals if the map is too small to place too many animals of this type
-            if (tries > capturedVillageTrickleAmountCoopEnemy * desiredHuntableCount)
+            if (tries > 10 * desiredHuntableCount)
                 break;
             else
             {
