@@ -109,8 +109,8 @@ public partial class RMScript : RandomMap
             m_CUSTOM_SIEGE_UNIT[civ] = "Sie_Ballista";
         }
 
-        // The only techs the script names are the two resource-trickle milestones (RMScript.6.cs);
-        // it names no advisor.
+        // The only techs the script names are the two resource-trickle milestones
+        // (RMScript.RestrictionsAndTriggerConditions.cs); it names no advisor.
         dTechList = new Dictionary<string, int>
         {
             { "milestone_resourcetrickle_1", 1183 }, { "milestone_resourcetrickle_3", 1196 }
