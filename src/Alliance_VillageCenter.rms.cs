@@ -110,8 +110,8 @@ public partial class RMScript : RandomMap {
             TriggerCondition_QuestVarCheck(doneConquering, "==", 0);
             if (!oneOccupierReq) {
                 TriggerCondition_QuestVarCheck(villageName + " Player " + conquerer.ToString() + " Occupy", "==", 1);
-                foreach (int conquererO in conquerers) {
-                    if (conquererO != conquerer) TriggerCondition_QuestVarCheck(villageName + " Player " + conquererO.ToString() + " Occupy", "==", 0);
+                foreach (int otherConquerer in conquerers) {
+                    if (otherConquerer != conquerer) TriggerCondition_QuestVarCheck(villageName + " Player " + otherConquerer.ToString() + " Occupy", "==", 0);
                 }
             }
             TriggerEffect_ArmyConvert(villagePlayerID, villageArmy, conquerer);
@@ -250,11 +250,11 @@ public partial class RMScript : RandomMap {
             else TriggerCondition_QuestVarCheck(villageName + " Player " + conquerer.ToString() + " Coverted", "==", 0);
             if (!oneOccupierReq) {
                 TriggerCondition_QuestVarCheck(villageName + " Player " + conquerer.ToString() + " Occupy", "==", 1);
-                foreach (int conquererO in conquerers) {
-                    if (conquererO != conquerer)  {
+                foreach (int otherConquerer in conquerers) {
+                    if (otherConquerer != conquerer)  {
                         // Teammates are skipped in coop, so allies may stand in the village
                         // together; any other conquerer present blocks the capture.
-                        if (!coop || !coopTeam.Contains(conquererO)) TriggerCondition_QuestVarCheck(villageName + " Player " + conquererO.ToString() + " Occupy", "==", 0);
+                        if (!coop || !coopTeam.Contains(otherConquerer)) TriggerCondition_QuestVarCheck(villageName + " Player " + otherConquerer.ToString() + " Occupy", "==", 0);
                     }
                 }
             }

@@ -832,12 +832,12 @@ public partial class RMScript:RandomMap
         }
 
         int placedCount;
-        int placedCountCount = -1;
+        int placeAttempts = -1;
         do
         {
             placedCount = berryTree.PlaceAtLoc(0, xLocFraction, zLocFraction, desiredBerryTreeCount);
-            placedCountCount++;
-        } while ((desiredBerryTreeCount <= 2) && (placedCount == 0) && (placedCountCount < 100));
+            placeAttempts++;
+        } while ((desiredBerryTreeCount <= 2) && (placedCount == 0) && (placeAttempts < 100));
     }
 
     void createShoreFish(List<Constraint> constraints, string areaName, int desiredShoreFishCount,

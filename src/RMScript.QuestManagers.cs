@@ -1342,7 +1342,7 @@ public partial class RMScript : RandomMap
 			TriggerEffect_QuestVarSet((playerId ==1) ? "MainPlayer_Failed_RestrictConvertingPriest" : "CoopPlayer_Failed_RestrictConvertingPriest", 1);
 			// For other civs, a tech 2516 status check sits beside the building check on the same
 			// trigger.
-			TriggerCondition_TechStatusEquals(playerId, 2516, 0);
+			TriggerCondition_TechStatusEquals(playerId, 2516, m_TechStatusInactive);
 			TriggerCondition_PlayerIsBuilding(playerId, UtilsCH_GetConvertingPriestUnit(playerId), ">", 0);
 		}
 		

@@ -201,7 +201,7 @@ public partial class RMScript : RandomMap
         if(b_stone || b_food || b_wood || b_gold)
         {
             CreateTrigger("UtilsGT_OR_P" + playerId + "_DisableResourceTrickleMilestone", true, true, false, 4, false, false); //isOr
-            TriggerEffect_SetTechStatus(playerId, 1196, 0); // milestone_resourcetrickle_3, set to disabled
+            TriggerEffect_SetTechStatus(playerId, 1196, m_TechStatusInactive); // milestone_resourcetrickle_3, set to disabled
         }
 
         if(b_stone)
@@ -661,7 +661,7 @@ public partial class RMScript : RandomMap
                 res2 = "wood";
             }
 
-            string marketKarl = UtilsCH_GetPlayerCivUnitBySuffix(nPlayer, "Bldg_Market");
+            string marketName = UtilsCH_GetPlayerCivUnitBySuffix(nPlayer, "Bldg_Market");
             // The trigger is active, not run immediately, and looping, so each trade repeats
             // whenever its conditions hold again.
             CreateTrigger("UtilsEC_P" + nPlayer + "_START_" + res1 + "_TO_" + res2, true, false, true);
@@ -669,7 +669,7 @@ public partial class RMScript : RandomMap
             // 81, 88 and 95 seconds.
             TriggerCondition_Timer(nBaseInterval + (i * 7));
             // No trade happens unless the player owns at least one market.
-            TriggerCondition_PlayerUnitCount(nPlayer, marketKarl, ">", 0);
+            TriggerCondition_PlayerUnitCount(nPlayer, marketName, ">", 0);
             // A trade runs only when res1 is above the surplus mark and res2 is below the need
             // mark. For example, food 1200 and gold 100 with marks 1000 and 200 fire the
             // food-to-gold trade.

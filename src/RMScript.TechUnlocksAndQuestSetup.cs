@@ -532,8 +532,8 @@ public partial class RMScript : RandomMap
       // age3 - nAge: 
       // if nAgeCheck = 2 then for loop -> i = 2; i = 1
       // if nAgeCheck = 3 then for loop -> i = 1
-      TriggerEffect_SetTechStatus(PlayerID, m_TechData_Age[nCivArrayIndex, 3 - nAge], 0);
-      TriggerEffect_SetTechStatus(PlayerID, m_TechData_DummyAge[nCivArrayIndex, 3 - nAge], 0);
+      TriggerEffect_SetTechStatus(PlayerID, m_TechData_Age[nCivArrayIndex, 3 - nAge], m_TechStatusInactive);
+      TriggerEffect_SetTechStatus(PlayerID, m_TechData_DummyAge[nCivArrayIndex, 3 - nAge], m_TechStatusInactive);
     }
 
     m_CurrentCHTriggerIndex++;

@@ -557,22 +557,22 @@ public partial class RMScript : RandomMap
     int   UtilsCT_OptionalRestrictSpecialBuildings(string specialRestrictionObjectiveName, int playerID, List<string> buildingNames, bool isOR)
     {
       // A missing QuestID reads as -1. In that case no trigger is created and -1 is returned.
-      int   triggerSPBAN = VariableGet("QuestID", -1);
-      if (triggerSPBAN == -1)
+      int   questId = VariableGet("QuestID", -1);
+      if (questId == -1)
       {
         Info("Failed to create trigger: " + specialRestrictionObjectiveName + "P" + playerID + ". We were not passed a vaild QuestID");
         return -1;
       }
 
-      int   triggerailID = CreateTrigger(specialRestrictionObjectiveName + "P" + playerID, true, true, false, 4, false, isOR);
+      int   restrictionTriggerID = CreateTrigger(specialRestrictionObjectiveName + "P" + playerID, true, true, false, 4, false, isOR);
 
       // One building condition is added per name.
       for (int i = 0; i < buildingNames.Count; ++i)
         TriggerCondition_PlayerIsBuilding(playerID, buildingNames[i], ">=", 1);
 
-      TriggerEffect_QuestObjectiveFail(triggerSPBAN, specialRestrictionObjectiveName);
+      TriggerEffect_QuestObjectiveFail(questId, specialRestrictionObjectiveName);
 
-      return triggerailID;
+      return restrictionTriggerID;
     }
 
     /// <summary>

@@ -605,12 +605,12 @@ public partial class RMScript : RandomMap
         }
         else
         {
-            string warFareCode = m_CivPrefixArray[CivArrayIndex];
-            strWallGate = warFareCode + "WallGate";
-            strWallConn = warFareCode + "WallConnector";
-            strWall1WOW = warFareCode + "WallStraight1";
-            strWall2WOW = warFareCode + "WallStraight2";
-            strWallEnd0 = warFareCode + "WallStraight5";
+            string wallPrefix = m_CivPrefixArray[CivArrayIndex];
+            strWallGate = wallPrefix + "WallGate";
+            strWallConn = wallPrefix + "WallConnector";
+            strWall1WOW = wallPrefix + "WallStraight1";
+            strWall2WOW = wallPrefix + "WallStraight2";
+            strWallEnd0 = wallPrefix + "WallStraight5";
         }
 
         // Allowed or forbidden, all five wall pieces go into one trigger, so they change together.
@@ -704,7 +704,7 @@ public partial class RMScript : RandomMap
         // Every tech ID from 0 through 1543 is set to status 0 in one trigger.
         for (int nTechID = 0; nTechID < 1544; nTechID++)
         {
-            TriggerEffect_SetTechStatus(PlayerID, nTechID, 0);
+            TriggerEffect_SetTechStatus(PlayerID, nTechID, m_TechStatusInactive);
         }
         m_CurrentCHTriggerIndex++;
         return newTrigger;
@@ -738,14 +738,14 @@ public partial class RMScript : RandomMap
             // A ChampionTech or TechID of -1 marks an entry with no tech, which is left untouched.
             if (UTechData.ChampionTech > -1)
             {
-                TriggerEffect_SetTechStatus(PlayerID, UTechData.ChampionTech, 0);
+                TriggerEffect_SetTechStatus(PlayerID, UTechData.ChampionTech, m_TechStatusInactive);
             }
         }
         foreach (MiscTechInfo miscData in m_MISC_TECH[civArrayIndex])
         {
             if (miscData.TechID > -1)
             {
-                TriggerEffect_SetTechStatus(PlayerID, miscData.TechID, 0);
+                TriggerEffect_SetTechStatus(PlayerID, miscData.TechID, m_TechStatusInactive);
             }
         }
         m_CurrentCHTriggerIndex++;
