@@ -18,15 +18,15 @@ public partial class RMScript : RandomMap {
                 RandomMap.Info("Building " + i.ToString() + " has an offset larger than the specified size and will not be placed.");
                 continue;
             }
-            ObjectDef o = new ObjectDef(villageBase + " Building " + i.ToString());
-            o.AddItem(buildingLoc.ObjectName, buildingLoc.ObjectCount, buildingLoc.ClusterDistance);
+            ObjectDef buildingDef = new ObjectDef(villageBase + " Building " + i.ToString());
+            buildingDef.AddItem(buildingLoc.ObjectName, buildingLoc.ObjectCount, buildingLoc.ClusterDistance);
             // Zero minimum and maximum distance pins the object to the computed spot.
-            o.SetMaxDistance(0f);
-            o.SetMinDistance(0f);
-            o.PlaceAtLoc(villagePlayerID, RandomMap.XMetersToFraction(center.X + buildingLoc.LocationOffset.X), RandomMap.ZMetersToFraction(center.Z + buildingLoc.LocationOffset.Z), 1);
+            buildingDef.SetMaxDistance(0f);
+            buildingDef.SetMinDistance(0f);
+            buildingDef.PlaceAtLoc(villagePlayerID, RandomMap.XMetersToFraction(center.X + buildingLoc.LocationOffset.X), RandomMap.ZMetersToFraction(center.Z + buildingLoc.LocationOffset.Z), 1);
             // Buildings join the village player's army, which the conquer trigger converts as one
             // group.
-            RandomMap.AddUnitsToArmy(villagePlayerID, villageArmyID, o.mID);
+            RandomMap.AddUnitsToArmy(villagePlayerID, villageArmyID, buildingDef.mID);
         }
         for (int i = 0; i < unitsToKill.Count; i++) {
             RMScript.UtilsCV_ObjectLocationPair unitLoc = unitsToKill[i];
@@ -34,13 +34,13 @@ public partial class RMScript : RandomMap {
                 RandomMap.Info("Unit " + i.ToString() + " has an offset larger than the specified size and will not be placed.");
                 continue;
             }
-            ObjectDef o = new ObjectDef(villageBase + " Unit " + i.ToString());
-            o.AddItem(unitLoc.ObjectName, unitLoc.ObjectCount, unitLoc.ClusterDistance);
-            o.SetMaxDistance(0f);
-            o.SetMinDistance(0f);
-            o.PlaceAtLoc(unitPlayerID, RandomMap.XMetersToFraction(center.X + unitLoc.LocationOffset.X), RandomMap.ZMetersToFraction(center.Z + unitLoc.LocationOffset.Z), 1);
+            ObjectDef unitDef = new ObjectDef(villageBase + " Unit " + i.ToString());
+            unitDef.AddItem(unitLoc.ObjectName, unitLoc.ObjectCount, unitLoc.ClusterDistance);
+            unitDef.SetMaxDistance(0f);
+            unitDef.SetMinDistance(0f);
+            unitDef.PlaceAtLoc(unitPlayerID, RandomMap.XMetersToFraction(center.X + unitLoc.LocationOffset.X), RandomMap.ZMetersToFraction(center.Z + unitLoc.LocationOffset.Z), 1);
             // Defenders join the unit army whose death is a conquer condition.
-            RandomMap.AddUnitsToArmy(unitPlayerID, unitArmyID, o.mID);
+            RandomMap.AddUnitsToArmy(unitPlayerID, unitArmyID, unitDef.mID);
         }
         string centerLoc = RandomMap.GetTriggerLocationString(center.X, center.Z);
         // Switching to the new trigger first makes the defend plan and stance its effects.

@@ -251,8 +251,9 @@ public partial class RMScript : RandomMap {
 
 		RandomMap.SetStatusText("", .3f);
 
-		// Passed to every village so that each one builds its tower line.
-		bool createTowerLine = true;
+		// Passed to every village so that each one builds its area in the village class, which the
+		// resource constraints below keep clear.
+		bool buildVillageAreas = true;
 		// Resource grants a village hands over when captured. The large and medium sets differ
 		// only in amount; the small set grants 150 food, gold and wood. None of the three grants
 		// stone.
@@ -294,7 +295,7 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Large, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[0].X),
 			Z = RandomMap.ZFractionToMeters(locations[0].Z)
-		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		// unitArmyID and villageArmyID are overwritten by every CreateCustomVillage call, so each
 		// trigger call must come directly after the village it belongs to.
 		UtilsCV_CreateVillageTriggersFromArmyNames("Large Village South", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[0].X, locations[0].Z, largeVillageData, false, null, VillageCaptured);
@@ -306,7 +307,7 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Large, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[1].X),
 			Z = RandomMap.ZFractionToMeters(locations[1].Z)
-		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Large Village North", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[1].X, locations[1].Z, largeVillageData, false, null, VillageCaptured);
 		Grouping walls3 = new Grouping("Village West Walls", "Shared_Alliance/Alliance_VillageCenter_DiamondWall");
 		walls3.SetGroupingPlaceOffMapOK();
@@ -316,7 +317,7 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Large, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[2].X),
 			Z = RandomMap.ZFractionToMeters(locations[2].Z)
-		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Large Village West", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[2].X, locations[2].Z, largeVillageData, false, null, VillageCaptured);
 		Grouping walls4 = new Grouping("Village East Walls", "Shared_Alliance/Alliance_VillageCenter_DiamondWall");
 		walls4.SetGroupingPlaceOffMapOK();
@@ -326,69 +327,69 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Large, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[3].X),
 			Z = RandomMap.ZFractionToMeters(locations[3].Z)
-		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Large Village East", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[3].X, locations[3].Z, largeVillageData, false, null, VillageCaptured);
 		RandomMap.SetStatusText("", .4f);
 
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[4].X),
 			Z = RandomMap.ZFractionToMeters(locations[4].Z)
-		}, villageUnitPlayerID, villageUnitsA, villageBuildingPlayerID, villageBuildingsA, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnitsA, villageBuildingPlayerID, villageBuildingsA, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 4", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[4].X, locations[4].Z, smallVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[5].X),
 			Z = RandomMap.ZFractionToMeters(locations[5].Z)
-		}, villageUnitPlayerID, workshopVillageUnits, villageBuildingPlayerID, workshopVillageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, workshopVillageUnits, villageBuildingPlayerID, workshopVillageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 5", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[5].X, locations[5].Z, mediumVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[6].X),
 			Z = RandomMap.ZFractionToMeters(locations[6].Z)
-		}, villageUnitPlayerID, villageUnitsB, villageBuildingPlayerID, villageBuildingsB, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnitsB, villageBuildingPlayerID, villageBuildingsB, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 6", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[6].X, locations[6].Z, smallVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[7].X),
 			Z = RandomMap.ZFractionToMeters(locations[7].Z)
-		}, villageUnitPlayerID, villageUnitsC, villageBuildingPlayerID, villageBuildingsC, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnitsC, villageBuildingPlayerID, villageBuildingsC, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 7", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[7].X, locations[7].Z, smallVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[8].X),
 			Z = RandomMap.ZFractionToMeters(locations[8].Z)
-		}, villageUnitPlayerID, workshopVillageUnits, villageBuildingPlayerID, workshopVillageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, workshopVillageUnits, villageBuildingPlayerID, workshopVillageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 8", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[8].X, locations[8].Z, mediumVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[9].X),
 			Z = RandomMap.ZFractionToMeters(locations[9].Z)
-		}, villageUnitPlayerID, villageUnitsB, villageBuildingPlayerID, villageBuildingsB, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnitsB, villageBuildingPlayerID, villageBuildingsB, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 9", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[9].X, locations[9].Z, smallVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[10].X),
 			Z = RandomMap.ZFractionToMeters(locations[10].Z)
-		}, villageUnitPlayerID, villageUnitsC, villageBuildingPlayerID, villageBuildingsC, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnitsC, villageBuildingPlayerID, villageBuildingsC, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 10", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[10].X, locations[10].Z, smallVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[11].X),
 			Z = RandomMap.ZFractionToMeters(locations[11].Z)
-		}, villageUnitPlayerID, workshopVillageUnits, villageBuildingPlayerID, workshopVillageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, workshopVillageUnits, villageBuildingPlayerID, workshopVillageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 11", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[11].X, locations[11].Z, mediumVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[12].X),
 			Z = RandomMap.ZFractionToMeters(locations[12].Z)
-		}, villageUnitPlayerID, villageUnitsA, villageBuildingPlayerID, villageBuildingsA, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnitsA, villageBuildingPlayerID, villageBuildingsA, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 12", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[12].X, locations[12].Z, smallVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[13].X),
 			Z = RandomMap.ZFractionToMeters(locations[13].Z)
-		}, villageUnitPlayerID, villageUnitsC, villageBuildingPlayerID, villageBuildingsC, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnitsC, villageBuildingPlayerID, villageBuildingsC, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 13", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[13].X, locations[13].Z, smallVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[14].X),
 			Z = RandomMap.ZFractionToMeters(locations[14].Z)
-		}, villageUnitPlayerID, workshopVillageUnits, villageBuildingPlayerID, workshopVillageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, workshopVillageUnits, villageBuildingPlayerID, workshopVillageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 14", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[14].X, locations[14].Z, mediumVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[15].X),
 			Z = RandomMap.ZFractionToMeters(locations[15].Z)
-		}, villageUnitPlayerID, villageUnitsB, villageBuildingPlayerID, villageBuildingsB, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnitsB, villageBuildingPlayerID, villageBuildingsB, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Small Village 15", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[15].X, locations[15].Z, smallVillageData, false, null, VillageCaptured);
 		RandomMap.SetStatusText("", .5f);
 		// villageUnits and villageBuildings are cleared and refilled for the centre village; the
@@ -429,7 +430,7 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Huge, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[16].X),
 			Z = RandomMap.ZFractionToMeters(locations[16].Z)
-		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		// Only the centre village uses WonderControlled as its callback; every other village
 		// reports through VillageCaptured.
 		UtilsCV_CreateVillageTriggersFromArmyNames("Large Village Middle", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[16].X, locations[16].Z, largeVillageData, false, null, WonderControlled);
@@ -457,7 +458,7 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Huge, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[17].X),
 			Z = RandomMap.ZFractionToMeters(locations[17].Z)
-		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Medium Village 1", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[17].X, locations[17].Z, mediumVillageData, false, null, VillageCaptured);
 		Grouping walls6 = new Grouping("Village SouthWest Walls", "Shared_Alliance/Alliance_VillageCenter_SquareWall");
 		walls6.SetGroupingPlaceOffMapOK();
@@ -468,7 +469,7 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Huge, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[18].X),
 			Z = RandomMap.ZFractionToMeters(locations[18].Z)
-		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Medium Village 2", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[18].X, locations[18].Z, mediumVillageData, false, null, VillageCaptured);
 		Grouping walls7 = new Grouping("Village NorthEast Walls", "Shared_Alliance/Alliance_VillageCenter_SquareWall");
 		walls7.SetGroupingPlaceOffMapOK();
@@ -479,7 +480,7 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Huge, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[19].X),
 			Z = RandomMap.ZFractionToMeters(locations[19].Z)
-		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Medium Village 3", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[19].X, locations[19].Z, mediumVillageData, false, null, VillageCaptured);
 		Grouping walls8 = new Grouping("Village NorthWest Walls", "Shared_Alliance/Alliance_VillageCenter_SquareWall");
 		walls8.SetGroupingPlaceOffMapOK();
@@ -490,7 +491,7 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Huge, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(locations[20].X),
 			Z = RandomMap.ZFractionToMeters(locations[20].Z)
-		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, villageUnits, villageBuildingPlayerID, villageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Medium Village 4", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, locations[20].X, locations[20].Z, mediumVillageData, false, null, VillageCaptured);
 		RandomMap.SetStatusText("", .6f);
 
@@ -516,12 +517,12 @@ public partial class RMScript : RandomMap {
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(.155f),
 			Z = RandomMap.ZFractionToMeters(.155f)
-		}, villageUnitPlayerID, startingVillageUnits, villageBuildingPlayerID, startingVillageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, startingVillageUnits, villageBuildingPlayerID, startingVillageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Starting Village Bottom", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, .155f, .155f, smallVillageData, false, null, VillageCaptured);
 		UtilsCV_CreateCustomVillage(UtilsCV_VillageSize.Small, new Vector<float>() {
 			X = RandomMap.XFractionToMeters(.845f),
 			Z = RandomMap.ZFractionToMeters(.845f)
-		}, villageUnitPlayerID, startingVillageUnits, villageBuildingPlayerID, startingVillageBuildings, out unitArmyID, out villageArmyID, createTowerLine);
+		}, villageUnitPlayerID, startingVillageUnits, villageBuildingPlayerID, startingVillageBuildings, out unitArmyID, out villageArmyID, buildVillageAreas);
 		UtilsCV_CreateVillageTriggersFromArmyNames("Starting Village Top", gatherAllPlayers, villageUnitPlayerID, villageBuildingPlayerID, unitArmyID, villageArmyID, .845f, .845f, smallVillageData, false, null, VillageCaptured);
 
 		//AI stuffs
@@ -602,13 +603,13 @@ public partial class RMScript : RandomMap {
 		// Players whose civilization id is 3 get a factor of 0, so their train times stay as they
 		// are. Others lose one unit of train time on infantry and archery; the cavalry, siege and
 		// special calls multiply by 0 and so leave train times unchanged for everyone.
-		foreach (var item in gatherAllPlayers) {
-			float civCheck = RandomMap.GetCivID(RandomMap.GetPlayerCiv(item)) == 3 ? 0f : 1f;
-			UtilsCT_ModifyUnitTrainTime(item, UtilsCH_GetInfantryMilitaryUnits(item), infantryTrainingTimeReduction * civCheck);
-			UtilsCT_ModifyUnitTrainTime(item, UtilsCH_GetArcheryMilitaryUnits(item), archeryTrainingTimeReduction * civCheck);
-			UtilsCT_ModifyUnitTrainTime(item, UtilsCH_GetCavalryMilitaryUnits(item), cavalryTrainingTimeReduction * civCheck);
-			UtilsCT_ModifyUnitTrainTime(item, UtilsCH_GetSiegeMilitaryUnits(item), siegeTrainingTimeReduction * civCheck);
-			UtilsCT_ModifyUnitTrainTime(item, UtilsCH_GetSpecialMilitaryUnits(item), specialUnitTrainingTimeReduction * civCheck);
+		foreach (var player in gatherAllPlayers) {
+			float civCheck = RandomMap.GetCivID(RandomMap.GetPlayerCiv(player)) == 3 ? 0f : 1f;
+			UtilsCT_ModifyUnitTrainTime(player, UtilsCH_GetInfantryMilitaryUnits(player), infantryTrainingTimeReduction * civCheck);
+			UtilsCT_ModifyUnitTrainTime(player, UtilsCH_GetArcheryMilitaryUnits(player), archeryTrainingTimeReduction * civCheck);
+			UtilsCT_ModifyUnitTrainTime(player, UtilsCH_GetCavalryMilitaryUnits(player), cavalryTrainingTimeReduction * civCheck);
+			UtilsCT_ModifyUnitTrainTime(player, UtilsCH_GetSiegeMilitaryUnits(player), siegeTrainingTimeReduction * civCheck);
+			UtilsCT_ModifyUnitTrainTime(player, UtilsCH_GetSpecialMilitaryUnits(player), specialUnitTrainingTimeReduction * civCheck);
 		}
 
 		//Class based constraint production

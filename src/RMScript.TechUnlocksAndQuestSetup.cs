@@ -276,7 +276,7 @@ public partial class RMScript : RandomMap
     }
 
     // Every tech track is granted up to the same cap.
-    RMScript.TechLevelSet agesSet = default(RMScript.TechLevelSet);
+    RMScript.TechLevelSet agesSet = new RMScript.TechLevelSet();
     agesSet.PlayerAge = nAgeCap;
     agesSet.TOW_TechLevel = nAgeCap;
     agesSet.WAL_TechLevel = nAgeCap;
@@ -305,7 +305,7 @@ public partial class RMScript : RandomMap
       // With nStartAge above 1 the player is also moved to that age. At 1 no upgrade is applied.
       if (nStartAge > 1)
       {
-        RMScript.TechLevelSet startingAgeSet = default(RMScript.TechLevelSet);
+        RMScript.TechLevelSet startingAgeSet = new RMScript.TechLevelSet();
         startingAgeSet.PlayerAge = nStartAge;
         UtilsCH_UpgradeTechAsAltCiv(PlayerID, startingAgeSet, 0.0f, nCivUnlockIndex, false);
       }
@@ -323,7 +323,7 @@ public partial class RMScript : RandomMap
 
       if (nStartAge > 1)
       {
-        RMScript.TechLevelSet startingAgeSet = default(RMScript.TechLevelSet);
+        RMScript.TechLevelSet startingAgeSet = new RMScript.TechLevelSet();
         startingAgeSet.PlayerAge = nStartAge;
         UtilsCH_UpgradeTech(PlayerID, startingAgeSet, 0.0f);
       }

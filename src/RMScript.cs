@@ -317,7 +317,7 @@ public partial class RMScript : RandomMap
     {
         // Both dictionaries are created up front, so the returned set holds empty, non-null lists
         // even when no external object qualifies.
-        ExternalObjectSet result = default(ExternalObjectSet);
+        ExternalObjectSet result = new ExternalObjectSet();
         result.ObjectList = new System.Collections.Generic.Dictionary<string, ObjectDef>();
         result.GroupingList = new System.Collections.Generic.Dictionary<string, Grouping>();
 
