@@ -542,20 +542,20 @@ public partial class RMScript : RandomMap
     #region "Vector Utility Methods"
     public Vector<float> VectorMetersToFraction(Vector<float> v)
     {
-        Vector<float> @return = new Vector<float>();
-        @return.X = XMetersToFraction(v.X);
-        @return.Z = ZMetersToFraction(v.Z);
+        Vector<float> result = new Vector<float>();
+        result.X = XMetersToFraction(v.X);
+        result.Z = ZMetersToFraction(v.Z);
 
-        return @return;
+        return result;
     }
 
     public Vector<float> VectorFractionToMeters(Vector<float> v)
     {
-        Vector<float> @return = new Vector<float>();
-        @return.X = XFractionToMeters(v.X);
-        @return.Z = ZFractionToMeters(v.Z);
+        Vector<float> result = new Vector<float>();
+        result.X = XFractionToMeters(v.X);
+        result.Z = ZFractionToMeters(v.Z);
 
-        return @return;
+        return result;
     }
 
     /// <summary>

@@ -97,7 +97,7 @@ public partial class RMScript : RandomMap
         // m_CivPrefixArray and m_MILITARY_UNITS as well. These arrays are read with the same index
         // as m_CivNameArray, so their order has to match. If a name appears twice, LastIndexOf
         // takes the later entry.
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH_GetAllMilitaryUnits: Invalid CivArrayIndex... Forcing to Value 0");
@@ -125,7 +125,7 @@ public partial class RMScript : RandomMap
     {
         List<string> listCurrentCivUnitTypes = new List<string>();
         string civName = RandomMap.GetPlayerCiv(PlayerID);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH_GetInfantryMilitaryUnits: Invalid CivArrayIndex... Forcing to Value 0");
@@ -152,7 +152,7 @@ public partial class RMScript : RandomMap
     {
         List<string> listCurrentCivUnitTypes = new List<string>();
         string civName = RandomMap.GetPlayerCiv(PlayerID);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH_GetArcheryMilitaryUnits: Invalid CivArrayIndex... Forcing to Value 0");
@@ -179,7 +179,7 @@ public partial class RMScript : RandomMap
     {
         List<string> listCurrentCivUnitTypes = new List<string>();
         string civName = RandomMap.GetPlayerCiv(PlayerID);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH_GetCavalryMilitaryUnits: Invalid CivArrayIndex... Forcing to Value 0");
@@ -206,7 +206,7 @@ public partial class RMScript : RandomMap
     {
         List<string> listCurrentCivUnitTypes = new List<string>();
         string civName = RandomMap.GetPlayerCiv(PlayerID);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH_GetSiegeMilitaryUnits: Invalid CivArrayIndex... Forcing to Value 0");
@@ -233,7 +233,7 @@ public partial class RMScript : RandomMap
     {
         List<string> listCurrentCivUnitTypes = new List<string>();
         string civName = RandomMap.GetPlayerCiv(PlayerID);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH_GetSpecialMilitaryUnits: Invalid CivArrayIndex... Forcing to Value 0");
@@ -261,7 +261,7 @@ public partial class RMScript : RandomMap
     {
         List<string> listCurrentCivUnitTypes = new List<string>();
         string civName = RandomMap.GetPlayerCiv(PlayerID);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH_GetHighPopCostUnits: Invalid CivArrayIndex... Forcing to Value 0");
@@ -509,7 +509,7 @@ public partial class RMScript : RandomMap
     public int UtilsCH_EnableUnitTypeBySuffix(int PlayerID, string strSuffix)
     {
         string civName = RandomMap.GetPlayerCiv(PlayerID);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         // civArrayIndex may be -1 here; the overload below resolves it.
         return UtilsCH_EnableUnitTypeBySuffix(PlayerID, strSuffix, civArrayIndex);
     }
@@ -523,7 +523,7 @@ public partial class RMScript : RandomMap
         if (CivArrayIndex < 0)
         {
             Info("UtilsCH_EnableUnitTypeBySuffix: Invalid CivArrayIndex... Forcing to match player civ");
-            CivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+            CivArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
             if (CivArrayIndex < 0)
             {
                 Info("UtilsCH_EnableUnitTypeBySuffix: Invalid CivArrayIndex... Forcing to Value 0");
@@ -578,7 +578,7 @@ public partial class RMScript : RandomMap
         if (CivArrayIndex < 0)
         {
             Info("UtilsCH_SetWallsEnabled: Invalid CivArrayIndex... Forcing to match player civ");
-            CivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+            CivArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
             if (CivArrayIndex < 0)
             {
                 Info("UtilsCH_SetWallsEnabled: Invalid CivArrayIndex... Forcing to Value 0");
@@ -640,7 +640,7 @@ public partial class RMScript : RandomMap
     {
         string civName = RandomMap.GetPlayerCiv(PlayerID);
         string civPrefix = Core_GetCivPrefix(civName);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH UtilsCH_ForbidAllUnits: Invalid CivArrayIndex... Forcing to Value 0");
@@ -714,7 +714,7 @@ public partial class RMScript : RandomMap
     public int UtilsCH_DisableAllCivTech(int PlayerID)
     {
         string civName = RandomMap.GetPlayerCiv(PlayerID);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH_DisableAllCivTech: Invalid CivArrayIndex... Forcing to Value 0");
@@ -772,7 +772,7 @@ public partial class RMScript : RandomMap
             nDifficulty = 4;
         }
         string civName = RandomMap.GetPlayerCiv(PlayerID);
-        int civArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, civName);
+        int civArrayIndex = Array.LastIndexOf(m_CivNameArray, civName);
         if (civArrayIndex < 0)
         {
             Info("UtilsCH_AddAdvisors: Invalid CivArrayIndex... Forcing to Value 0");

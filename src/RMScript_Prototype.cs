@@ -28,7 +28,7 @@ public partial class RMScript : RandomMap
         string strCiv = RandomMap.GetPlayerCiv(PlayerID);
         // An unknown civ name gives -1 and falls back to index 0, so that civ's tables are used
         // instead.
-        int nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+        int nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
         if (nCivArrayIndex < 0)
         {
             RandomMap.Info("UtilsCH Core_GetCivUnitBySubType: Invalid CivArrayIndex... Forcing to Value 0");
@@ -83,7 +83,7 @@ public partial class RMScript : RandomMap
     private string Core_GetCivBuilding(int PlayerID, FactorySubType SubType)
     {
         string strCiv = RandomMap.GetPlayerCiv(PlayerID);
-        int nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+        int nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
         if (nCivArrayIndex < 0)
         {
             RandomMap.Info("UtilsCH Core_GetCivBuilding: Invalid CivArrayIndex... Forcing to Value 0");
@@ -125,14 +125,14 @@ public partial class RMScript : RandomMap
         int nCivArrayIndex = DesiredCivArrayIndex;
         if (nCivArrayIndex < 0)
         {
-            nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCompareCiv);
+            nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCompareCiv);
             if (nCivArrayIndex < 0)
             {
                 RandomMap.Info("UtilsCH Core_SetTechStatus: Invalid CivArrayIndex... Forcing to Value 0");
                 nCivArrayIndex = 0;
             }
         }
-        else if (Array.LastIndexOf<string>(m_CivNameArray, strCompareCiv) != nCivArrayIndex)
+        else if (Array.LastIndexOf(m_CivNameArray, strCompareCiv) != nCivArrayIndex)
         {
             bIsForeignCiv = true;
         }
@@ -323,7 +323,7 @@ public partial class RMScript : RandomMap
         {
             RandomMap.Info("UtilsCH Core_EnableFactoryAndUnits: Invalid CivArrayIndex... Forcing to match player civ");
             string strCiv = RandomMap.GetPlayerCiv(PlayerID);
-            CivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+            CivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
             if (CivArrayIndex < 0)
             {
                 RandomMap.Info("UtilsCH Core_EnableFactoryAndUnits: Invalid CivArrayIndex... Forcing to Value 0");
@@ -374,7 +374,7 @@ public partial class RMScript : RandomMap
         string strCiv = RandomMap.GetPlayerCiv(PlayerID);
         // CivID is an index into m_CivNameArray. An unknown civ yields -1, which only matches a
         // CivID of -1.
-        return Array.LastIndexOf<string>(m_CivNameArray, strCiv) == CivID;
+        return Array.LastIndexOf(m_CivNameArray, strCiv) == CivID;
     }
 
     public int UtilsCH_GetAgeTechID(int PlayerID, int nAge)
@@ -384,7 +384,7 @@ public partial class RMScript : RandomMap
         if (nAge > 1)
         {
             string strCiv = RandomMap.GetPlayerCiv(PlayerID);
-            int nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+            int nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
             if (nCivArrayIndex < 0)
             {
                 RandomMap.Info("UtilsCH_GetAgeTechID: Invalid CivArrayIndex... Forcing to Value 0");
@@ -403,7 +403,7 @@ public partial class RMScript : RandomMap
         if (nAge > 1)
         {
             string strCiv = RandomMap.GetPlayerCiv(PlayerID);
-            int nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+            int nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
             if (nCivArrayIndex < 0)
             {
                 RandomMap.Info("UtilsCH_GetChampionAgeTechID: Invalid CivArrayIndex... Forcing to Value 0");
@@ -426,7 +426,7 @@ public partial class RMScript : RandomMap
     public string UtilsCH_GetCivUnitByClassAndRole(int PlayerID, UnitClassType nClass, UnitRoleType nRole, bool nDefaultToSameClass)
     {
         string strCiv = RandomMap.GetPlayerCiv(PlayerID);
-        int nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+        int nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
         if (nCivArrayIndex < 0)
         {
             RandomMap.Info("UtilsCH Core_GetCivUnitBySubType: Invalid CivArrayIndex... Forcing to Value 0");
@@ -504,7 +504,7 @@ public partial class RMScript : RandomMap
     public string UtilsCH_GetCivUnitBuiltBy_FORT_MAIN(int PlayerID, int nMinAge, int nMaxAge)
     {
         string strCiv = RandomMap.GetPlayerCiv(PlayerID);
-        int nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+        int nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
         if (nCivArrayIndex < 0)
         {
             RandomMap.Info("UtilsCH_GetCivUnitBuiltBy_FORT_MAIN: Invalid CivArrayIndex... Forcing to Value 0");
@@ -551,7 +551,7 @@ public partial class RMScript : RandomMap
     public string UtilsCH_GetSkirmishGuardUnit(int PlayerID, int personality)
     {
         string strCiv = RandomMap.GetPlayerCiv(PlayerID);
-        int nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+        int nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
         if (nCivArrayIndex < 0)
         {
             RandomMap.Info("UtilsCH_GetSkirmishGuardUnit: Invalid CivArrayIndex... Forcing to Value 0");
@@ -565,7 +565,7 @@ public partial class RMScript : RandomMap
     public string UtilsCH_GetSkirmishHighResourcesUnit(int PlayerID)
     {
         string strCiv = RandomMap.GetPlayerCiv(PlayerID);
-        int nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+        int nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
         if (nCivArrayIndex < 0)
         {
             RandomMap.Info("UtilsCH_GetSkirmishHighResourcesUnit: Invalid CivArrayIndex... Forcing to Value 0");
@@ -577,7 +577,7 @@ public partial class RMScript : RandomMap
     public string UtilsCH_GetConvertingPriestUnit(int PlayerID)
     {
         string strCiv = RandomMap.GetPlayerCiv(PlayerID);
-        int nCivArrayIndex = Array.LastIndexOf<string>(m_CivNameArray, strCiv);
+        int nCivArrayIndex = Array.LastIndexOf(m_CivNameArray, strCiv);
         if (nCivArrayIndex < 0)
         {
             RandomMap.Info("UtilsCH_GetSkirmishHighResourcesUnit: Invalid CivArrayIndex... Forcing to Value 0");
