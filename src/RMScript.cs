@@ -18,11 +18,11 @@ public partial class RMScript : RandomMap
     //============================================================================//
 
     float[,] resourcesTable = {
-                {     50f,      50f,     50f,      0f },      // Very Low
-                {     75f,     100f,     50f,      0f },      // Low
-                {    200f,     200f,    150f,      0f },      // Standard
-                {    600f,     800f,    600f,      0f },      // High
-                {   1200f,    1200f,   1200f,      0f },      // Very High
+                { cVeryLowFoodCount,  cVeryLowWoodCount,  cVeryLowGoldCount,  cVeryLowStoneCount },
+                { cLowFoodCount,      cLowWoodCount,      cLowGoldCount,      cLowStoneCount },
+                { cStandardFoodCount, cStandardWoodCount, cStandardGoldCount, cStandardStoneCount },
+                { cHighFoodCount,     cHighWoodCount,     cHighGoldCount,     cHighStoneCount },
+                { cVeryHighFoodCount, cVeryHighWoodCount, cVeryHighGoldCount, cVeryHighStoneCount },
                 };
 
     int[] mapSizeArray = {
@@ -43,8 +43,8 @@ public partial class RMScript : RandomMap
                 };
 
     /// <summary>
-    /// These constants repeat resourcesTable row by row in the order food, wood, gold, stone. For
-    /// example, cStandardWoodCount 200 equals resourcesTable[2,1], so change both together.
+    /// resourcesTable holds these constants row by row in the order food, wood, gold, stone. For
+    /// example, cStandardWoodCount 200 is resourcesTable[2,1].
     /// </summary>
     const float cVeryLowFoodCount = 50f;
     const float cVeryLowWoodCount = 50f;
